@@ -1,0 +1,13 @@
+namespace HttpMachine
+{
+	/// <summary>
+	/// Result status for Execute.
+	/// </summary>
+	public enum ParserStatus 
+	{
+		/// <summary>
+		/// Available immediately after Parser creation.
+		/// </summary>
+		Start
+	}
+}

@@ -1,0 +1,69 @@
+/*
+ * Builds the pin selection cell for each item and chooses the editor by configuration mode.
+ * Filling-level and individual modes use a multi-pin selector whose combination is written
+ * straight back to the item. Other modes use a single-choice list that assigns one pin through
+ * Config.AssignPin. Either path calls InvokeOnChange afterwards.
+ */
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using JalsaLix.Models.Configurator.Config;
+using JalsaLix.Models.View;
+using JalsaLix.Properties;
+using JalsaLix.Views;
+using JalsaLix.Views.Items;
+
+namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
+{
+    public class ConfigStagePinControl : AbstractSettingControl
+    {
+        public ConfigStagePinControl(Models.Configurator.Config.Config config, ContentControl targetControl, System.Action onChangeAction) : base(config, targetControl, onChangeAction)
+        {
+        }
+
+        protected override ContentControl GetContentControl(
+            ConfigItemInterface item,
+            Grid grid,
+            int index
+        )
+        {
+            ContentControl select;
+
+            if (Config.GetMode() == ModeEnum.FILLING_LEVEL || Config.GetMode() == ModeEnum.INDIVIDUAL)
+            {
+                select = new Views.Items.PinMultiSelector(Config, item.PinCombination, false);
+                ((Views.Items.PinMultiSelector)select).OnChange((sender, args) =>
+                {
+                    item.PinCombination = ((Views.Items.PinMultiSelector)select).GetPinCombination();
+                    InvokeOnChange();
+                });
+            }
+            else
+            {
+                // Only assignable pins are listed. Each entry's flag is true when the pin belongs
+                // to no stage or to this item, which sets pins held by other items apart.
+                var selections = Config.Pins
+                    .Where((x) => x.IsAssignable())
+                    .ToList()
+                    .ConvertAll((Pin input) =>
+                    {
+                        return new SelectItem(input.GetLabel(), Config.GetStageFromPin(input.Number) == null || Config.GetStageFromPin(input.Number) == item);
+                    });
+
+                // The preselected entry is the active pin number minus one, e.g. pin 3 selects
+                // entry 2.
+                select = new Views.Items.Form.Select(selections, item.PinCombination.GetActiveNumber() - 1);
+                ((Views.Items.Form.Select)select).OnChange((object sender, SelectionChangedEventArgs args) =>
+                {
+                    // The selected index is looked up in the full Config.Pins list. The item is
+                    // cast to Stage here, so this branch requires a Stage.
+                    Config.AssignPin((Stage)item, Config.Pins[((Views.Items.Form.Select)select).GetSelectedIndex()].Number);
+                    InvokeOnChange();
+                });
+                select.VerticalAlignment = VerticalAlignment.Center;
+            }
+
+            return select;
+        }
+    }
+}
