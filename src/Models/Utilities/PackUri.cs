@@ -11,7 +11,7 @@ namespace JalsaLix.Models.Utilities
     /// Reading all kind of data from Pack URIs (usually pack://application:,,,/Assets/*.* which gives
     /// this here a string path of what needs to be processed.)
     /// </summary>
-    public class PackUri
+    public partial class PackUri
     {
         /// <summary>
         /// Read a UTF8/Unicode data payload from an URI

@@ -46,7 +46,7 @@ namespace JalsaLix.Models.View
         /// <summary>
         /// Selected device
         /// </summary>
-        public Device Device { get; set; }
+        public Models.Configurator.Config.Device Device { get; set; }
 
         /// <summary>
         /// Color mode (keep it as an int)
@@ -58,7 +58,7 @@ namespace JalsaLix.Models.View
         /// </summary>
         public WizardFillingLevelPopupState()
         {
-            DeviceSelector selector = new DeviceSelector(DeviceVariantEnum.V15_P);
+            DeviceSelector selector = new DeviceSelector(DeviceVariantEnum.FIFTEEN_SEGMENTS_WITH_SIREN);
             this.Device = selector.GetSelected();
 
             // Default: Need to specify that here since the Device class is unspecified.

@@ -35,13 +35,13 @@ namespace JalsaLix.Models.View
         /// <summary>
         /// Holds the device instance
         /// </summary>
-        private Device device;
+        private Models.Configurator.Config.Device device;
 
         /// <summary>
         /// The selected device. On set, the secondary amount of segments is limited
         /// to the maximum the device allows.
         /// </summary>
-        public Device Device
+        public Models.Configurator.Config.Device Device
         {
             get
             {
@@ -118,7 +118,7 @@ namespace JalsaLix.Models.View
             secondaryModeState.fillingLevelPopupState.Color2 = Color.GetDefaultGreen();
 
             // Remain safe even when the user does not do a device change.
-            DeviceSelector selector = new DeviceSelector(DeviceVariantEnum.V15_P);
+            DeviceSelector selector = new DeviceSelector(DeviceVariantEnum.FIFTEEN_SEGMENTS_WITH_SIREN);
             // Assigning through the property clamps the initial secondary count of 3 to the
             // default device's maximum.
             this.Device = selector.GetSelected();

@@ -31,6 +31,7 @@ using Color = JalsaLix.Models.Device.Config.Color;
 using State = JalsaLix.Models.Device.Config.State;
 using Config = JalsaLix.Models.Configurator.Config.Config;
 using DeviceConfig = JalsaLix.Models.Device.Config.Config;
+using Sound = JalsaLix.Models.Configurator.Config.Sound;
 
 namespace JalsaLix.Views.Items
 {
@@ -127,7 +128,7 @@ namespace JalsaLix.Views.Items
                             // stop is then cancelled and its continuation, which needs the delay
                             // to run to completion, is skipped.
                             this.soundPlayer.PlaybackStopped += (o, eventArgs) => { this.cancellationTokenSource.Cancel(); };
-                            if (state.Sound.LengthEnum != SoundLength.Endless)
+                            if (state.Sound.LengthEnum != SoundLengthEnum.ENDLESS)
                             {
                                 // A finite length stops the looped sound after that many seconds.
                                 // For example, if GetSeconds gives 5, the delay is 5000 ms.

@@ -16,5 +16,23 @@ public enum ToneModeEnum
     INTERMITTENT_TONE,
 
     [EnumMember(Value = "OFF")]
-    OFF
+    OFF,
+
+    [EnumMember(Value = "PERMANENT")]
+    PERMANENT,
+
+    [EnumMember(Value = "PULSE")]
+    PULSE,
+
+    [EnumMember(Value = "RISING")]
+    RISING,
+
+    [EnumMember(Value = "FALLING")]
+    FALLING,
+
+    [EnumMember(Value = "ALTERNATE")]
+    ALTERNATE,
+
+    [EnumMember(Value = "SWEEP")]
+    SWEEP
 }

@@ -1,5 +1,5 @@
 /*
- * Siren volume levels, written to JSON as the strings OFF, LOW or HIGH.
+ * Siren volume levels, written to JSON as their names (OFF, LOW, HIGH, MEDIUM0 ...).
  */
 using System.Runtime.Serialization;
 
@@ -15,5 +15,20 @@ public enum VolumeEnum
     LOW = 1,
 
     [EnumMember(Value = "HIGH")]
-    HIGH = 2
+    HIGH = 2,
+
+    [EnumMember(Value = "MEDIUM0")]
+    MEDIUM0 = 3,
+
+    [EnumMember(Value = "MEDIUM1")]
+    MEDIUM1 = 4,
+
+    [EnumMember(Value = "HIGH0")]
+    HIGH0 = 5,
+
+    [EnumMember(Value = "HIGH1")]
+    HIGH1 = 6,
+
+    [EnumMember(Value = "VERY_HIGH")]
+    VERY_HIGH = 7
 }

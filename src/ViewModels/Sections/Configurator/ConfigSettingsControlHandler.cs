@@ -17,7 +17,6 @@ using JalsaLix.Models.Configurator.Config;
 using JalsaLix.Models.Configurator.Config.Generators;
 using JalsaLix.Models.Device;
 using JalsaLix.Models.View;
-using JalsaLix.Models.View.PopupTriggers;
 using JalsaLix.Properties;
 using JalsaLix.ViewModels.Sections.Configurator.SettingControls;
 using JalsaLix.ViewModels.Utilities;

@@ -17,7 +17,6 @@ using JalsaLix.Models.Configurator.Config;
 using JalsaLix.Models.Configurator.Config.Generators;
 using JalsaLix.Models.View;
 using JalsaLix.Properties;
-using JalsaLix.ViewModels.Sections.Templates;
 using JalsaLix.Views;
 using JalsaLix.Views.Items;
 using JalsaLix.Views.Items.Box;
@@ -26,6 +25,7 @@ using JalsaLix.Views.Sections.Configurator;
 using JalsaLix.Views.Sections.NewFile;
 using JalsaLix.Views.Sections.Templates;
 using Base = JalsaLix.Views.Items.Popup.Base;
+using IconLink = JalsaLix.Views.Items.Box.IconLink;
 
 namespace JalsaLix.ViewModels.Sections.NewFile
 {

@@ -27,6 +27,7 @@ using JalsaLix.ViewModels;
 using JalsaLix.Views.Items.Popup;
 using Button = JalsaLix.Views.Items.Button;
 using Slider = JalsaLix.Views.Items.Form.Slider;
+using Sound = JalsaLix.Models.Configurator.Config.Sound;
 
 namespace JalsaLix.Views.Sections.Configurator
 {
@@ -424,7 +425,7 @@ namespace JalsaLix.Views.Sections.Configurator
             // A fresh token per preview lets this preview's PlaybackStopped handler cancel this
             // preview's length timer.
             var sleepCancellationToken = new CancellationTokenSource();
-            if (length != SoundLengthEnum.Infinite)
+            if (length != SoundLengthEnum.ENDLESS)
             {
                 // OnlyOnRanToCompletion means a cancelled delay never runs the stop; Invoke moves
                 // the Stop onto the UI thread.

@@ -6,7 +6,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using JalsaLix.Models.Configurator.Config;
-using JalsaLix.Models.DataSource.v2.Device;
 using JalsaLix.Properties;
 using JalsaLix.ViewModels.Sections.Configurator.SettingControls;
 using JalsaLix.Views.Items;

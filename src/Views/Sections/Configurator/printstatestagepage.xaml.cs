@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.TextFormatting;
 using JalsaLix.Models.Configurator.Config;
-using JalsaLix.Models.DataSource.v2.Device;
 using JalsaLix.Properties;
 using JalsaLix.ViewModels.Sections.Configurator;
 using JalsaLix.ViewModels.Sections.Configurator.SettingControls;

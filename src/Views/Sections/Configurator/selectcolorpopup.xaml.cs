@@ -14,6 +14,7 @@ using JalsaLix.ViewModels.Sections.Configurator;
 using JalsaLix.Views.Items;
 using JalsaLix.Views.Items.Form;
 using Button = JalsaLix.Views.Items.Button;
+using SelectColorFromPicker = JalsaLix.Views.Items.SelectColorFromPicker;
 
 namespace JalsaLix.Views.Sections.Configurator
 {

@@ -26,6 +26,7 @@ using JalsaLix.Models.Update;
 using JalsaLix.Models.Utilities;
 using JalsaLix.ViewModels.Sections.Device.RestApiResponseReceiver;
 using System.Diagnostics;
+using IconLink = JalsaLix.Views.Items.Box.IconLink;
 
 namespace JalsaLix.Views.Sections.Device
 {

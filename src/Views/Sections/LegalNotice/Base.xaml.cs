@@ -5,7 +5,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using JalsaLix.Models.Helpers;
 using JalsaLix.Models.View;
 using JalsaLix.Views.Items;
 

@@ -59,7 +59,7 @@ namespace JalsaLix.Models.Configurator.Config.DeviceConfigGenerator
             // A permanent default sound that repeats alternates between Frequency1 and Frequency1
             // + 1, such as 2000 and 2001; GetFrequency2 returns the matching value in the same
             // case.
-            if (sound.IsDefaultSound() && length != SoundLengthEnum.SINGLE_REPEAT && sound.ToneModeEnum == Models.Device.Config.ToneModeEnum.PERMANENT)
+            if (sound.IsDefaultSound() && length != SoundLengthEnum.ENDLESS && sound.ToneModeEnum == Models.Device.Config.ToneModeEnum.PERMANENT)
             {
                 return Models.Device.Config.ToneModeEnum.ALTERNATE;
             }
@@ -68,7 +68,7 @@ namespace JalsaLix.Models.Configurator.Config.DeviceConfigGenerator
 
         private int GetFrequency2()
         {
-            if (sound.IsDefaultSound() && length != SoundLengthEnum.SINGLE_REPEAT && sound.ToneModeEnum == Models.Device.Config.ToneModeEnum.PERMANENT)
+            if (sound.IsDefaultSound() && length != SoundLengthEnum.ENDLESS && sound.ToneModeEnum == Models.Device.Config.ToneModeEnum.PERMANENT)
             {
                 return sound.Frequency1 + 1;
             }
@@ -77,7 +77,7 @@ namespace JalsaLix.Models.Configurator.Config.DeviceConfigGenerator
 
         private int GetFrequency3()
         {
-            if (sound.IsDefaultSound() && length != SoundLengthEnum.SINGLE_REPEAT && sound.Frequency3 == 0)
+            if (sound.IsDefaultSound() && length != SoundLengthEnum.ENDLESS && sound.Frequency3 == 0)
             {
                 return 10;
             }
@@ -100,7 +100,7 @@ namespace JalsaLix.Models.Configurator.Config.DeviceConfigGenerator
             {
                 return sound.RepeatCount;
             }
-            if (length == SoundLengthEnum.SINGLE_REPEAT)
+            if (length == SoundLengthEnum.ENDLESS)
             {
                 return 0;
             }

@@ -4,7 +4,6 @@
  * stage with a random colour that is kept from being too dark.
  */
 using System;
-using JalsaLix.Models.Device.Communication;
 
 namespace JalsaLix.Models.Configurator.Config.Generators
 {

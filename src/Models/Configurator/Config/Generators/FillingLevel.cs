@@ -5,7 +5,6 @@
  * wizard path.
  */
 using System;
-using JalsaLix.Models.Device.Communication;
 using JalsaLix.Models.View;
 using JalsaLix.Properties;
 

@@ -3,7 +3,6 @@
  * version, article number and a first-configuration flag at the top level, and hardware variant,
  * revision and mac from the nested hardware object.
  */
-using JalsaLix.Models.Device.RestApi.JsonObjects;
 
 namespace JalsaLix.Models.Device.RestApi.Messages;
 

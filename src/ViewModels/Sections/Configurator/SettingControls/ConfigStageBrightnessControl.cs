@@ -24,7 +24,7 @@ namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
             
             // Returning an empty control instead of null keeps the stage's row occupied with no
             // slider in it.
-            if (stage.LightEffectEnum == LightEffect.ID_OFF)
+            if (stage.LightEffectEnum == LightEffectEnum.OFF)
             {
                 return new ContentControl();
             }

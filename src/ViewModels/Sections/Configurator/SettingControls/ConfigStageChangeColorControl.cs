@@ -41,7 +41,7 @@ namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
             
             // Stages whose effect is off get no colour button, but their cell may still show the
             // sound icon.
-            if (stage.LightEffectEnum != LightEffect.ID_OFF)
+            if (stage.LightEffectEnum != LightEffectEnum.OFF)
             {
                 ColoredButton colorButton = new ColoredButton();
                 colorButton.SetBackground(stage.GetColor());

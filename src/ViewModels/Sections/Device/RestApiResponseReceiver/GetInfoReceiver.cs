@@ -19,6 +19,7 @@ using JalsaLix.Models.Device.RestApi.Responses;
 using JalsaLix.Properties;
 using JalsaLix.Views.Items;
 using JalsaLix.Views.Items.Box;
+using IconLink = JalsaLix.Views.Items.Box.IconLink;
 
 namespace JalsaLix.ViewModels.Sections.Device.RestApiResponseReceiver
 {

@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using System.Windows.Controls;
 using JalsaLix.Models.Device;
 using JalsaLix.Models.Device.RestApi;
-using JalsaLix.Models.Device.RestApi.Responses.General;
 using JalsaLix.Properties;
 using JalsaLix.Views;
 using static System.IO.File;
