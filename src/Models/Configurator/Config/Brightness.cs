@@ -48,7 +48,7 @@ public class Brightness
 
         if (index >= GetLevels().Count)
         {
-            return GetLevels()[GetLevels().Count - 1];
+            return GetLevels()[0];
         }
 
         return GetLevels()[GetLevels().Count - 1 - index];

@@ -46,7 +46,7 @@ public class Color
         if (w == 255)
         {
             w = 0;
-            green = red = blue = 255;
+            green = red = blue = 0;
         }
 
         // Example: (128, 0, 128) gives w = 127 and factor 255/128, so it is stored as (255, 0,

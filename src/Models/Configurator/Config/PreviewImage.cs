@@ -30,11 +30,11 @@ namespace JalsaLix.Models.Configurator.Config
             this.config = config;
         }
 
-        public PreviewImage Duplicate()
+        public PreviewImage Duplicate(StagesParentInterface parent = null)
         {
-            // The copy keeps the same config and parent references and shares the bitmap object
-            // and cached key.
-            return new PreviewImage(config, parent)
+            // The copy keeps the same config and, unless another is given, parent references and
+            // shares the bitmap object and cached key.
+            return new PreviewImage(config, parent ?? this.parent)
             {
                 bitmapImage = this.bitmapImage,
                 updateHash = this.updateHash
@@ -76,12 +76,12 @@ namespace JalsaLix.Models.Configurator.Config
 
         private string GetUpdateHash()
         {
-            if (!config.IsUpsideDown)
+            if (config.IsUpsideDown)
             {
                 return $"POSITION_UPSIDE_DOWN{StringifyStages(parent.GetStages())}";
             }
 
-            return "POSITION_REGULAR";
+            return $"POSITION_REGULAR{StringifyStages(parent.GetStages())}";
         }
 
         private string StringifyStages(List<Stage> stages)

@@ -73,11 +73,11 @@ namespace JalsaLix.Models.Configurator.Config
 
             if (this.PreviewImage != null)
             {
-                copy.PreviewImage = this.PreviewImage.Duplicate();
+                copy.PreviewImage = this.PreviewImage.Duplicate(copy);
             }
             else
             {
-                copy.PreviewImage = new PreviewImage(config, this);
+                copy.PreviewImage = new PreviewImage(config, copy);
             }
 
             // Tries numbers 2, 3, and so on in the copy-name format until config has no state with

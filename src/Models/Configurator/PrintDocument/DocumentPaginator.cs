@@ -30,8 +30,9 @@ public class DocumentPaginator : System.Windows.Documents.DocumentPaginator
         }
         else
         {
-            List<State> states = config.GetStates();
-            // Reverse works in place, so pages come out opposite to the order GetStates returns.
+            List<State> states = new List<State>(config.GetStates());
+            // Reverse works on this copy, so pages come out opposite to the order GetStates
+            // returns while the configuration keeps its own order.
             states.Reverse();
 
             foreach (State state in states)

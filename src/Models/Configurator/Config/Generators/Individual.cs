@@ -205,11 +205,10 @@ namespace JalsaLix.Models.Configurator.Config.Generators
             maxiumStages = Math.Min(maxiumStages - 1, device.SegmentCount - existingModeAmountOfSegments);
 
             var invariantStates = this.GetUniqueStatesFrom(device, existingModeState, existingModeAmountOfSegments);
-            // Trial counts run upward from 1 but stay below the bound. Once the fixed mode's
-            // distinct states times the trial's distinct states exceed 64, the previous count is
-            // returned: 4 × 17 = 68 at i = 3 returns 2. If no trial exceeds 64, the bound itself
-            // is returned without being tested.
-            for (int i = 1; i < maxiumStages; i++)
+            // Trial counts run upward from 1 up to the bound. Once the fixed mode's distinct
+            // states times the trial's distinct states exceed 64, the previous count is returned:
+            // 4 × 17 = 68 at i = 3 returns 2. If no trial exceeds 64, the bound is returned.
+            for (int i = 1; i <= maxiumStages; i++)
             {
                 // The mode state is duplicated so the trial amounts leave the wizard's state
                 // unchanged; both sub-states get the amount because either may be used.
