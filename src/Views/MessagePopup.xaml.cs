@@ -112,28 +112,28 @@ public partial class MessagePopup
         });
     }
     
-    public static MessagePopup createSuccessMessagePopup(string title, string text, List<MessagePopupButtonItem> buttonItems = null)
+    public static MessagePopup createSuccessMessagePopup(string title, string text = null, List<MessagePopupButtonItem> buttonItems = null)
     {
         // FindResource throws if the icon key is not found in the application resources.
         return Application.Current.Dispatcher.Invoke(() => { return new MessagePopup(title, text, (ImageSource)Application.Current.FindResource("IconMessageSuccess"), buttonItems); });
     }
     
-    public static MessagePopup createErrorMessagePopup(string title, string text, List<MessagePopupButtonItem> buttonItems = null)
+    public static MessagePopup createErrorMessagePopup(string title, string text = null, List<MessagePopupButtonItem> buttonItems = null)
     {
         return Application.Current.Dispatcher.Invoke(() => { return new MessagePopup(title, text, (ImageSource)Application.Current.FindResource("IconMessageError"), buttonItems); });
     }
     
-    public static MessagePopup createQuestionMessagePopup(string title, string text, List<MessagePopupButtonItem> buttonItems = null)
+    public static MessagePopup createQuestionMessagePopup(string title, string text = null, List<MessagePopupButtonItem> buttonItems = null)
     {
         return Application.Current.Dispatcher.Invoke(() => { return new MessagePopup(title, text, (ImageSource)Application.Current.FindResource("IconMessageQuestion"), buttonItems); });
     }
     
-    public static MessagePopup createInformationMessagePopup(string title, string text, List<MessagePopupButtonItem> buttonItems = null)
+    public static MessagePopup createInformationMessagePopup(string title, string text = null, List<MessagePopupButtonItem> buttonItems = null)
     {
         return Application.Current.Dispatcher.Invoke(() => { return new MessagePopup(title, text, (ImageSource)Application.Current.FindResource("IconMessageInformation"), buttonItems); });
     }
     
-    public static MessagePopup createAttentionMessagePopup(string title, string text, List<MessagePopupButtonItem> buttonItems = null)
+    public static MessagePopup createAttentionMessagePopup(string title, string text = null, List<MessagePopupButtonItem> buttonItems = null)
     {
         return Application.Current.Dispatcher.Invoke(() => { return new MessagePopup(title, text, (ImageSource)Application.Current.FindResource("IconMessageAttention"), buttonItems); });
     }

@@ -9,6 +9,8 @@ using JalsaLix.Views.Items.Popup;
 
 namespace JalsaLix.Views.Items.Form;
 
+using Button = System.Windows.Controls.Button;
+
 public partial class LabeledTextBox
 {
 

@@ -12,7 +12,7 @@ namespace JalsaLix.Views.Items.Form;
 public partial class Select
 {
 
-    public Select(List<SelectItem> items, int selectedIndex)
+    public Select(List<SelectItem> items, int selectedIndex = 0)
     {
         InitializeComponent();
         TheComboBox.ItemsSource = items;

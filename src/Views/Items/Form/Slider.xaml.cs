@@ -12,7 +12,7 @@ public partial class Slider
 
     private List<string>? _labels;
 
-    public Slider(int value, int minimum, int maximum, int ticksInterval, bool showLabel, List<string>? labels = null)
+    public Slider(int value, int minimum, int maximum, int ticksInterval, bool showLabel = true, List<string>? labels = null)
     {
         _labels = labels;
         InitializeComponent();
