@@ -22,11 +22,11 @@ public partial class Slider
         TheSlider.Maximum = maximum;
         TheSlider.Value = value;
         TheSlider.TickFrequency = ticksInterval;
-        UpdateLabel();
         if (!showLabel)
         {
             TheLabel.Visibility = Visibility.Collapsed;
         }
+        UpdateLabel();
         TheSlider.ValueChanged += (sender, args) => UpdateLabel();
     }
 
@@ -51,7 +51,8 @@ public partial class Slider
         // give index 2.
         var index = (int) ((TheSlider.Value - TheSlider.Minimum) / TheSlider.TickFrequency);
         TheLabel.Content = _labels[index];
-        TheSlider.ToolTip = TheLabel.Visibility == Visibility.Hidden ? _labels[index] : null;
+        // Without a visible label the slider's tooltip names the level.
+        TheSlider.ToolTip = TheLabel.Visibility != Visibility.Visible ? _labels[index] : null;
     }
 
     public void OnChange(RoutedPropertyChangedEventHandler<double> onChangeHandler)
