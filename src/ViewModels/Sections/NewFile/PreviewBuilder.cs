@@ -111,10 +111,10 @@ namespace JalsaLix.ViewModels.Sections.NewFile
         {
             Models.View.Section configuratorSection = ViewModels.Section.GetInstance().SectionConfigurator;
 
-            configuratorSection.contentControl.SetConfig(((WizardGeneratorInterface)generator).GenerateFromWizard(state));
-            configuratorSection.contentControl.EnableBackToWizardButton(delegate
+            ((Views.Sections.Configurator.Base)configuratorSection.contentControl).SetConfig(((WizardGeneratorInterface)generator).GenerateFromWizard(state));
+            ((Views.Sections.Configurator.Base)configuratorSection.contentControl).EnableBackToWizardButton(delegate
             {
-                Config config = configuratorSection.contentControl.GetConfig();
+                Config config = ((Views.Sections.Configurator.Base)configuratorSection.contentControl).GetConfig();
                 action(config, state);
             });
         }
@@ -152,7 +152,7 @@ namespace JalsaLix.ViewModels.Sections.NewFile
 
                 // The configurator receives config.Duplicate() rather than the demo object held by
                 // the preview simulator.
-                configuratorSection.contentControl.SetConfig(config.Duplicate());
+                ((Views.Sections.Configurator.Base)configuratorSection.contentControl).SetConfig(config.Duplicate());
 
                 ViewModels.Section.GetInstance().Activate(configuratorSection);
             });
@@ -261,7 +261,7 @@ namespace JalsaLix.ViewModels.Sections.NewFile
         private void SubmitColorSettingsOnly(WizardFillingLevelPopupState state, WizardFillingLevelPopupState initialState)
         {
             Models.View.Section configuratorSection = ViewModels.Section.GetInstance().SectionConfigurator;
-            Config configuratorConfig = configuratorSection.contentControl.GetConfig();
+            Config configuratorConfig = ((Views.Sections.Configurator.Base)configuratorSection.contentControl).GetConfig();
             
             // Set form of new colors into initialState
             initialState.Color1 = state.Color1;
@@ -281,10 +281,10 @@ namespace JalsaLix.ViewModels.Sections.NewFile
                 stage.GetColor().SetFrom(generatedStage.GetColor());
             }
 
-            configuratorSection.contentControl.SetConfig(configuratorConfig);
+            ((Views.Sections.Configurator.Base)configuratorSection.contentControl).SetConfig(configuratorConfig);
             // Back-to-wizard here reopens directly from the updated initialState instead of
             // through submitAction, so the configurator's device is not copied back into it.
-            configuratorSection.contentControl.EnableBackToWizardButton(delegate
+            ((Views.Sections.Configurator.Base)configuratorSection.contentControl).EnableBackToWizardButton(delegate
             {
                 this.ShowPopup(initialState,true);
             });

@@ -32,7 +32,7 @@ namespace JalsaLix.ViewModels.Sections.Device.RestApiResponseReceiver
                 {
                     Models.View.Section configuratorSection = ViewModels.Section.GetInstance().SectionConfigurator;
 
-                    configuratorSection.contentControl.SetConfig(configuratorConfig);
+                    ((Views.Sections.Configurator.Base)configuratorSection.contentControl).SetConfig(configuratorConfig);
 
                     ViewModels.Section.GetInstance().Activate(configuratorSection);
                 }

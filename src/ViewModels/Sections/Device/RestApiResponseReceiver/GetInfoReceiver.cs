@@ -63,7 +63,7 @@ namespace JalsaLix.ViewModels.Sections.Device.RestApiResponseReceiver
             );
 
             
-            ViewModels.Section.GetInstance().SectionConfigurator.contentControl.OnDefaultDeviceVariantHasChanged();
+            ((Views.Sections.Configurator.Base)ViewModels.Section.GetInstance().SectionConfigurator.contentControl).OnDefaultDeviceVariantHasChanged();
             
             GetConfigSimulatorReceiver simulatorReceiver = new GetConfigSimulatorReceiver(simulator);
             // This request starts only after the info is shown. If the device returns an editable
