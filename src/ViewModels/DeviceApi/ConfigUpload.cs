@@ -60,7 +60,7 @@ namespace JalsaLix.ViewModels.DeviceApi
 
                 // PutConfigReceiver restarts the device after the upload and only then calls the
                 // success delegate.
-                Connector.Instance.Execute(new PutConfig(receiver, config.CreateConfigFile().GetBytes()));
+                Connector.Instance.Execute(new Models.Device.RestApi.Requests.PutConfig(receiver, config.CreateConfigFile().GetBytes()));
                 
             }, delegate (List<string> errorMessages)
             {

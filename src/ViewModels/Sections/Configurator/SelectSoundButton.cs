@@ -13,6 +13,7 @@ using JalsaLix.Properties;
 using JalsaLix.Views.Items;
 using JalsaLix.Views.Items.Popup;
 using JalsaLix.Views.Sections.Configurator;
+using Base = JalsaLix.Views.Items.Popup.Base;
 
 namespace JalsaLix.ViewModels.Sections.Configurator
 {

@@ -83,7 +83,7 @@ public partial class Base : AbstractSection
     private void InitView()
     {
         backToWizardButton = new ButtonSmall();
-        backToWizardButton.SetContent(Resources.SectionConfiguration_BackToWizardButton);
+        backToWizardButton.SetContent(Properties.Resources.SectionConfiguration_BackToWizardButton);
         backToWizardButton.VerticalAlignment = VerticalAlignment.Top;
         backToWizardButton.HorizontalAlignment = HorizontalAlignment.Left;
         backToWizardButton.Margin = new Thickness(10, 18, 0, 0);
@@ -106,31 +106,31 @@ public partial class Base : AbstractSection
 
         finalizeButton = new PrimaryButton();
         finalizeButton.Visibility = Visibility.Hidden;
-        finalizeButton.SetContent(Resources.SectionConfigurator_FinalizeButton);
+        finalizeButton.SetContent(Properties.Resources.SectionConfigurator_FinalizeButton);
         finalizeButton.MinWidth = 150;
         finalizeButton.OnClick((sender, args) =>
         {
             // The popup is shown by placing it in the section context's shared popup host; saving
             // the finalize content closes it.
-            Items.Popup.Base popup = new Items.Popup.Base(410, 430, Resources.SectionConfigurator_FinalizePopupTitle, Section.GetInstance().Context);
+            Items.Popup.Base popup = new Items.Popup.Base(410, 430, Properties.Resources.SectionConfigurator_FinalizePopupTitle, ViewModels.Section.GetInstance().Context);
             FinalizePopup content = new FinalizePopup(_config);
             content.OnSave((o, eventArgs) =>
             {
                 popup.Close();
             });
             popup.AddContent(content);
-            Section.GetInstance().Context.PopupContentControl.Content = popup;
+            ViewModels.Section.GetInstance().Context.PopupContentControl.Content = popup;
         });
         RightControlStackPanel.Children.Add(finalizeButton);
 
         Items.Button pinConfigButton = new Items.Button();
-        pinConfigButton.SetContent(Resources.SectionConfigurator_PinConfigurationButton);
+        pinConfigButton.SetContent(Properties.Resources.SectionConfigurator_PinConfigurationButton);
         pinConfigButton.VerticalAlignment = VerticalAlignment.Center;
         pinConfigButton.HorizontalAlignment = HorizontalAlignment.Center;
         pinConfigButton.Margin = new Thickness(10, 0, 10, 0);
         pinConfigButton.OnClick((sender, args) =>
         {
-            Items.Popup.Base popup = new Items.Popup.Base(600, 430, Resources.SectionConfigurator_PinConfigurationPopup_Title, Section.GetInstance().Context);
+            Items.Popup.Base popup = new Items.Popup.Base(600, 430, Properties.Resources.SectionConfigurator_PinConfigurationPopup_Title, ViewModels.Section.GetInstance().Context);
             // The popup edits the Pin objects of this config directly, so nothing has to be copied
             // back here.
             ConfigurePinsPopup content = new ConfigurePinsPopup(_config.Pins);
@@ -139,7 +139,7 @@ public partial class Base : AbstractSection
                 popup.Close();
             });
             popup.AddContent(content);
-            Section.GetInstance().Context.PopupContentControl.Content = popup;
+            ViewModels.Section.GetInstance().Context.PopupContentControl.Content = popup;
         });
         PinPopupButton.Content = pinConfigButton;
 
@@ -149,7 +149,7 @@ public partial class Base : AbstractSection
         simulatorSoundControl.Build();
 
         IconButtonSmall upsideDownButton = new IconButtonSmall();
-        upsideDownButton.SetContent(Resources.SectionConfigurator_Simulator_ButtonFlip, (System.Windows.Media.ImageSource)Application.Current.FindResource("IconFlipPictogram"));
+        upsideDownButton.SetContent(Properties.Resources.SectionConfigurator_Simulator_ButtonFlip, (System.Windows.Media.ImageSource)Application.Current.FindResource("IconFlipPictogram"));
         upsideDownButton.HorizontalAlignment = HorizontalAlignment.Left;
         upsideDownButton.Margin = new Thickness(0, 10, 0, 0);
         upsideDownButton.OnClick((sender, args) =>
@@ -162,14 +162,14 @@ public partial class Base : AbstractSection
         SubConfigStackPanel.Children.Add(upsideDownButton);
 
         powerLimitationButton = new IconButtonSmall();
-        powerLimitationButton.SetContent(Resources.SectionConfigurator_Simulator_ButtonPowerLimitation, (System.Windows.Media.ImageSource)Application.Current.FindResource(_config.IsPowerLimitationActive ? "SelectPinActive" : "SelectPinInactive"));
+        powerLimitationButton.SetContent(Properties.Resources.SectionConfigurator_Simulator_ButtonPowerLimitation, (System.Windows.Media.ImageSource)Application.Current.FindResource(_config.IsPowerLimitationActive ? "SelectPinActive" : "SelectPinInactive"));
         powerLimitationButton.HorizontalAlignment = HorizontalAlignment.Left;
         powerLimitationButton.Margin = new Thickness(10, 10, 0, 0);
         powerLimitationButton.OnClick((sender, args) =>
         {
             // Only the icon is refreshed here; unlike the flip button, no Update runs.
             _config.IsPowerLimitationActive = !_config.IsPowerLimitationActive;
-            powerLimitationButton.SetContent(Resources.SectionConfigurator_Simulator_ButtonPowerLimitation, (System.Windows.Media.ImageSource)Application.Current.FindResource(_config.IsPowerLimitationActive ? "SelectPinActive" : "SelectPinInactive"));
+            powerLimitationButton.SetContent(Properties.Resources.SectionConfigurator_Simulator_ButtonPowerLimitation, (System.Windows.Media.ImageSource)Application.Current.FindResource(_config.IsPowerLimitationActive ? "SelectPinActive" : "SelectPinInactive"));
         });
         SubConfigStackPanel.Children.Add(powerLimitationButton);
 
@@ -258,7 +258,7 @@ public partial class Base : AbstractSection
     {
         backToWizardButton.Visibility = (this.onClickBackToWizardHandler == null) ? Visibility.Collapsed : Visibility.Visible;
 
-        powerLimitationButton.SetContent(Resources.SectionConfigurator_Simulator_ButtonPowerLimitation, (System.Windows.Media.ImageSource)Application.Current.FindResource(_config.IsPowerLimitationActive ? "SelectPinActive" : "SelectPinInactive"));
+        powerLimitationButton.SetContent(Properties.Resources.SectionConfigurator_Simulator_ButtonPowerLimitation, (System.Windows.Media.ImageSource)Application.Current.FindResource(_config.IsPowerLimitationActive ? "SelectPinActive" : "SelectPinInactive"));
         // Device Selection
         DeviceSelector deviceSelector = new DeviceSelector(_config.GetDevice().Variant);
         // If the chosen variant has fewer segments than there are stages, the user must confirm
@@ -286,17 +286,17 @@ public partial class Base : AbstractSection
                 MessagePopup popup = null;
 
                 List<MessagePopupButtonItem> popupButtons = new List<MessagePopupButtonItem>();
-                popupButtons.Add(new MessagePopupButtonItem(Resources.MessagePopup_Button_Yes, delegate {
+                popupButtons.Add(new MessagePopupButtonItem(Properties.Resources.MessagePopup_Button_Yes, delegate {
                     saveAction();
                     popup?.Close();
                 }));
-                popupButtons.Add(new MessagePopupButtonItem(Resources.MessagePopup_Button_Cancel, delegate {
+                popupButtons.Add(new MessagePopupButtonItem(Properties.Resources.MessagePopup_Button_Cancel, delegate {
                     popup?.Close();
                 }));
 
                 popup = MessagePopup.createAttentionMessagePopup(
-                    Resources.Configurator_Error_StagesWillBeLost_Title,
-                    Resources.Configurator_Error_StagesWillBeLost_Text,
+                    Properties.Resources.Configurator_Error_StagesWillBeLost_Title,
+                    Properties.Resources.Configurator_Error_StagesWillBeLost_Text,
                     popupButtons
                 );
 
@@ -332,7 +332,7 @@ public partial class Base : AbstractSection
         {
             ButtonSmall button = new ButtonSmall();
             button.Margin = new Thickness(70, 0, 0, 0);
-            button.SetContent(Resources.SectionConfiguration_Button_AddState);
+            button.SetContent(Properties.Resources.SectionConfiguration_Button_AddState);
             button.VerticalAlignment = VerticalAlignment.Top;
             button.OnClick((sender, args) =>
             {

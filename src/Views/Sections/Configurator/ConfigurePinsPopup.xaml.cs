@@ -46,7 +46,7 @@ namespace JalsaLix.Views.Sections.Configurator
             this.saveButton = new Items.Button();
             this.saveButton.Margin = new Thickness(0, 0, 10, 0);
             ControlContentControl.Content = saveButton;
-            this.saveButton.SetContent(Resources.SectionConfigurator_ConfigurePinPopup_SaveButton);
+            this.saveButton.SetContent(Properties.Resources.SectionConfigurator_ConfigurePinPopup_SaveButton);
             this.saveButton.OnClick(((sender, args) =>
             {
                 foreach(Pin pin in pins)

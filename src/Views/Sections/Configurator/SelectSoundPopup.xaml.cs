@@ -340,7 +340,7 @@ namespace JalsaLix.Views.Sections.Configurator
             helpPopupButton.OnClick((sender, args) =>
             {
                 ViewContext viewContext = ViewModels.Section.GetInstance().Context;
-                Base popup = new Base(835, 430, Properties.Resources.SectionConfigurator_IndividualSoundHelpPopup_Title, viewContext);
+                Items.Popup.Base popup = new Items.Popup.Base(835, 430, Properties.Resources.SectionConfigurator_IndividualSoundHelpPopup_Title, viewContext);
                 CustomSoundHelpPopup contentPopup = new CustomSoundHelpPopup();
                 popup.AddContent(contentPopup);
                 viewContext.PopupContentControl.Content = popup;

@@ -11,6 +11,10 @@ using JalsaLix.ViewModels.Sections.Configurator.SettingControls;
 using JalsaLix.Views.Items;
 using JalsaLix.Views.Sections.Configurator.SettingPrintColumns;
 using Color = JalsaLix.Views.Sections.Configurator.SettingPrintColumns.Color;
+using Brightness = JalsaLix.Views.Sections.Configurator.SettingPrintColumns.Brightness;
+using LightEffect = JalsaLix.Views.Sections.Configurator.SettingPrintColumns.LightEffect;
+using Sound = JalsaLix.Views.Sections.Configurator.SettingPrintColumns.Sound;
+using Pin = JalsaLix.Views.Sections.Configurator.SettingPrintColumns.Pin;
 
 namespace JalsaLix.Views.Sections.Configurator
 {

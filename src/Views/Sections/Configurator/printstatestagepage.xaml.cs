@@ -15,6 +15,8 @@ using JalsaLix.ViewModels.Sections.Configurator.SettingControls;
 using JalsaLix.Views.Items;
 using JalsaLix.Views.Sections.Configurator.SettingPrintColumns;
 using Color = JalsaLix.Views.Sections.Configurator.SettingPrintColumns.Color;
+using Brightness = JalsaLix.Views.Sections.Configurator.SettingPrintColumns.Brightness;
+using LightEffect = JalsaLix.Views.Sections.Configurator.SettingPrintColumns.LightEffect;
 
 namespace JalsaLix.Views.Sections.Configurator
 {

@@ -57,9 +57,9 @@ namespace JalsaLix.Views.Sections.Device
             // FirmwareVersionLabel is also what the firmware check reads if no device has
             // answered.
             SectionDeviceTitle.Content =
-                Resources.Device_Title_NoDeviceConnected;
+                Properties.Resources.Device_Title_NoDeviceConnected;
             SectionSubtitle.Content =
-                String.Format(Resources.Device_ArtNr_Prefix, "-");
+                String.Format(Properties.Resources.Device_ArtNr_Prefix, "-");
             FirmwareVersionLabel.Content = "-";
 
             Simulator = new Simulator(
@@ -81,7 +81,7 @@ namespace JalsaLix.Views.Sections.Device
                     {
                         // This handler only shows the indicator and sends the request; nothing
                         // here hides the indicator, and the reply goes to GetConfigConfigurator.
-                        ViewModels.Section.GetInstance().ShowLoadIndicator(Resources.LoadIndicator_DeviceTransmissionInProgress);
+                        ViewModels.Section.GetInstance().ShowLoadIndicator(Properties.Resources.LoadIndicator_DeviceTransmissionInProgress);
                         GetConfigConfigurator receiver = new GetConfigConfigurator();
                         Connector.Instance.Execute(
                             new GetConfig(receiver: receiver)
@@ -109,7 +109,7 @@ namespace JalsaLix.Views.Sections.Device
                         }
                         else
                         {
-                            MessagePopup messagePopup = MessagePopup.createInformationMessagePopup(Resources.Device_Error_TheFoundConfigurationIsNotEditable);
+                            MessagePopup messagePopup = MessagePopup.createInformationMessagePopup(Properties.Resources.Device_Error_TheFoundConfigurationIsNotEditable);
                             messagePopup.Show();
                         }
 
@@ -123,31 +123,31 @@ namespace JalsaLix.Views.Sections.Device
                     // UseShellExecute is needed so the operating system opens the manual target
                     // with its default handler; without it, Process.Start would try to run it as
                     // an executable.
-                    Process.Start(new ProcessStartInfo { FileName = Resources.SectionDevice_Manual_Link, UseShellExecute = true });
+                    Process.Start(new ProcessStartInfo { FileName = Properties.Resources.SectionDevice_Manual_Link, UseShellExecute = true });
                 })
             );
             BoxDeviceInformationStackPanel.Children.Add(
-                IconLink.CreateTextOnly(Resources.SectionDevice_LinkLegalNotice, (sender, args) =>
+                IconLink.CreateTextOnly(Properties.Resources.SectionDevice_LinkLegalNotice, (sender, args) =>
                 {
                     Models.View.Section sectionLegalNotice = ViewModels.Section.GetInstance().SectionLegalNotice;
                     ViewModels.Section.GetInstance().Activate(sectionLegalNotice);
                 })
             );
 
-            updateFirmwareButton = IconLink.CreateTextOnly(Resources.FirmwareUpdate_Button, (sender, args) =>
+            updateFirmwareButton = IconLink.CreateTextOnly(Properties.Resources.FirmwareUpdate_Button, (sender, args) =>
             {
 
                 // Everything below runs on the click: fetch update metadata, compare versions,
                 // then download. Each early return hides the load indicator first so it does not
                 // stay on screen.
-                ViewModels.Section.GetInstance().ShowLoadIndicator(Resources.FirmwareUpdate_Progress_DownloadingFirmware);
+                ViewModels.Section.GetInstance().ShowLoadIndicator(Properties.Resources.FirmwareUpdate_Progress_DownloadingFirmware);
                 FirmwareUpdater firmwareUpdater = new FirmwareUpdater();
                 Response response = firmwareUpdater.GetResponse();
 
                 if (response == null)
                 {
                     ViewModels.Section.GetInstance().HideLoadIndicator();
-                    MessagePopup.createInformationMessagePopup(Resources.FirmwareUpdate_Message_Title, Resources.FirmwareUpdate_Message_thereIsNoNewFirmware_Text).Show();
+                    MessagePopup.createInformationMessagePopup(Properties.Resources.FirmwareUpdate_Message_Title, Properties.Resources.FirmwareUpdate_Message_thereIsNoNewFirmware_Text).Show();
                     return;
                 }
 
@@ -156,7 +156,7 @@ namespace JalsaLix.Views.Sections.Device
                 if (!firmwareUpdater.IsNewVersionAvailable(response, (string)FirmwareVersionLabel.Content))
                 {
                     ViewModels.Section.GetInstance().HideLoadIndicator();
-                    MessagePopup.createInformationMessagePopup(Resources.FirmwareUpdate_Message_Title, Resources.FirmwareUpdate_Message_thereIsNoNewFirmware_Text).Show();
+                    MessagePopup.createInformationMessagePopup(Properties.Resources.FirmwareUpdate_Message_Title, Properties.Resources.FirmwareUpdate_Message_thereIsNoNewFirmware_Text).Show();
                     return;
                 }
 
@@ -167,27 +167,27 @@ namespace JalsaLix.Views.Sections.Device
                 // before Show, so it is set by the time any button is clicked.
                 MessagePopup messagePopup = null;
                 List<MessagePopupButtonItem> buttonList = new List<MessagePopupButtonItem>();
-                buttonList.Add(new MessagePopupButtonItem(Resources.FirmwareUpdate_ButtonLoad, () =>
+                buttonList.Add(new MessagePopupButtonItem(Properties.Resources.FirmwareUpdate_ButtonLoad, () =>
                 {
                     // Passes the already downloaded bytes and the advertised latestVersion, then
                     // closes the popup; Cancel only closes it and drops the data.
                     this.StartFirmwareUpload(data, response.latestVersion);
                     messagePopup.Close();
                 }));
-                buttonList.Add(new MessagePopupButtonItem(Resources.FirmwareUpdate_ButtonCancel, () =>
+                buttonList.Add(new MessagePopupButtonItem(Properties.Resources.FirmwareUpdate_ButtonCancel, () =>
                 {
                     messagePopup.Close();
                 }));
 
                 ViewModels.Section.GetInstance().HideLoadIndicator();
-                messagePopup = MessagePopup.createInformationMessagePopup(Resources.FirmwareUpdate_Message_Title, Resources.FirmwareUpdate_Message_UpdateIsAvailable, buttonList);
+                messagePopup = MessagePopup.createInformationMessagePopup(Properties.Resources.FirmwareUpdate_Message_Title, Properties.Resources.FirmwareUpdate_Message_UpdateIsAvailable, buttonList);
                 messagePopup.Show();
             });
             BoxFirmwareStackPanel.Children.Add(updateFirmwareButton);
 
             BoxSupportStackPanel.Children.Insert(0, IconLink.CreateTextOnly("support@manufacturer.example", (sender, args) =>
             {
-                Process.Start(new ProcessStartInfo { FileName = "mailto:" + Resources.SectionDevice_Support_MailAddress, UseShellExecute = true });
+                Process.Start(new ProcessStartInfo { FileName = "mailto:" + Properties.Resources.SectionDevice_Support_MailAddress, UseShellExecute = true });
             }));
             // Must come after both device-dependent buttons are assigned, because the receiver is
             // given those references at this point.
@@ -204,31 +204,31 @@ namespace JalsaLix.Views.Sections.Device
 
             ThisSoftwareVersionLabel.Content = "v1.1.10";
             BoxThisSoftwareStackPanel.Children.Add(
-                   IconLink.CreateTextOnly(Resources.ConfiguratorUpdate_Button, (sender, args) =>
+                   IconLink.CreateTextOnly(Properties.Resources.ConfiguratorUpdate_Button, (sender, args) =>
                    {
                        // Follows the same pattern as the firmware check, but nothing is
                        // downloaded; the popup only offers to open response.url.
-                       ViewModels.Section.GetInstance().ShowLoadIndicator(Resources.FirmwareUpdate_Progress_DownloadingFirmware);
+                       ViewModels.Section.GetInstance().ShowLoadIndicator(Properties.Resources.FirmwareUpdate_Progress_DownloadingFirmware);
                        SoftwareUpdater softwareUpdater = new SoftwareUpdater();
                        Response response = softwareUpdater.GetResponse();
 
                        if (response == null)
                        {
                            ViewModels.Section.GetInstance().HideLoadIndicator();
-                           MessagePopup.createInformationMessagePopup(Resources.ConfiguratorUpdate_SuccessNoNewVersionAvailableTitle, "").Show();
+                           MessagePopup.createInformationMessagePopup(Properties.Resources.ConfiguratorUpdate_SuccessNoNewVersionAvailableTitle, "").Show();
                            return;
                        }
 
                        if (!softwareUpdater.IsNewVersionAvailable(response, (string)FirmwareVersionLabel.Content))
                        {
                            ViewModels.Section.GetInstance().HideLoadIndicator();
-                           MessagePopup.createInformationMessagePopup(Resources.ConfiguratorUpdate_SuccessNoNewVersionAvailableTitle, "").Show();
+                           MessagePopup.createInformationMessagePopup(Properties.Resources.ConfiguratorUpdate_SuccessNoNewVersionAvailableTitle, "").Show();
                            return;
                        }
 
                        MessagePopup messagePopup = null;
                        List<MessagePopupButtonItem> buttonList = new List<MessagePopupButtonItem>();
-                       buttonList.Add(new MessagePopupButtonItem(Resources.ConfiguratorUpdate_SuccessOpenLinkButton, () =>
+                       buttonList.Add(new MessagePopupButtonItem(Properties.Resources.ConfiguratorUpdate_SuccessOpenLinkButton, () =>
                        {
                            // Only an absolute http or https URL is passed to the shell, and any
                            // other value is ignored. In both cases the popup closes.
@@ -239,13 +239,13 @@ namespace JalsaLix.Views.Sections.Device
                            }
                            messagePopup.Close();
                        }));
-                       buttonList.Add(new MessagePopupButtonItem(Resources.ConfiguratorUpdate_ButtonClose, () =>
+                       buttonList.Add(new MessagePopupButtonItem(Properties.Resources.ConfiguratorUpdate_ButtonClose, () =>
                        {
                            messagePopup.Close();
                        }));
 
                        ViewModels.Section.GetInstance().HideLoadIndicator();
-                       messagePopup = MessagePopup.createInformationMessagePopup(Resources.ConfiguratorUpdate_SuccessTitle, "", buttonList);
+                       messagePopup = MessagePopup.createInformationMessagePopup(Properties.Resources.ConfiguratorUpdate_SuccessTitle, "", buttonList);
                        messagePopup.Show();
                    })
                );
@@ -264,7 +264,7 @@ namespace JalsaLix.Views.Sections.Device
             // the device page title.
             base.Activate(context);
             context.SectionContext.GetTitle().Content =
-                Resources.SectionDevice_Title;
+                Properties.Resources.SectionDevice_Title;
         }
 
         private void ConnectDevice()

@@ -197,7 +197,7 @@ namespace JalsaLix.Views.Sections.NewFile {
           // Filling level has its own dialog and state; the other modes share
           // SubwizardConfigureMode with the area's default color.
           if (modeState.ModeEnum == ModeEnum.FILLING_LEVEL) {
-            Popup.Base popup = new Popup.Base(650, 430, Properties.Resources.Modes_FillingLevel_Title, viewContext);
+            Items.Popup.Base popup = new Items.Popup.Base(650, 430, Properties.Resources.Modes_FillingLevel_Title, viewContext);
             WizardFillingLevel wizardFillingLevelPopup = new WizardFillingLevel(viewContext, modeState.fillingLevelPopupState, true, maxAmountOfStages());
             // The saved state replaces the old one wholesale, and Update then shows it in the
             // preview.
@@ -210,7 +210,7 @@ namespace JalsaLix.Views.Sections.NewFile {
             // Shown by placing it in the shared popup host from viewContext.
             viewContext.PopupContentControl.Content = popup;
           } else {
-            Popup.Base popup = new Popup.Base(650, 430, modeName, viewContext);
+            Items.Popup.Base popup = new Items.Popup.Base(650, 430, modeName, viewContext);
             SubwizardConfigureMode wizardFillingLevelPopup = new SubwizardConfigureMode(viewContext, modeState.subwizardModeState, maxAmountOfStages(), defaultColor);
             wizardFillingLevelPopup.OnSave((g, l) => {
               modeState.subwizardModeState = wizardFillingLevelPopup.GetState();

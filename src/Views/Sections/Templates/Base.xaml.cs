@@ -16,6 +16,7 @@ using JalsaLix.Views.Items.Form;
 using JalsaLix.ViewModels;
 
 namespace JalsaLix.Views.Sections.Templates;
+using Device = JalsaLix.Models.Configurator.Config.Device;
 
 public partial class Base : AbstractSection
 {

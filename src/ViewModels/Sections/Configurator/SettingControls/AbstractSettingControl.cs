@@ -11,6 +11,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using JalsaLix.Models.Configurator.Config;
+using Color = System.Windows.Media.Color;
 
 namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
 {

@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using JalsaLix.Models.Configurator.Config;
 using JalsaLix.Views.Items.Form;
 using Slider = JalsaLix.Views.Items.Form.Slider;
+using LightEffectEnum = JalsaLix.Models.Device.Config.LightEffectEnum;
 
 namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
 {

@@ -17,6 +17,8 @@ using JalsaLix.Views.Items.Popup;
 using JalsaLix.Views.Sections.Configurator;
 using Color = JalsaLix.Models.Configurator.Config.Color;
 using Image = System.Windows.Controls.Image;
+using Base = JalsaLix.Views.Items.Popup.Base;
+using LightEffectEnum = JalsaLix.Models.Device.Config.LightEffectEnum;
 
 namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
 {

@@ -13,6 +13,7 @@ using JalsaLix.Properties;
 using JalsaLix.Views;
 using JalsaLix.Views.Items;
 using JalsaLix.Views.Items.Popup;
+using Button = System.Windows.Controls.Button;
 
 namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
 {

@@ -34,7 +34,7 @@ namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
         /// </summary>
         protected override List<ConfigItemInterface> GetItems()
         {
-            return state.GetStages().ToList();
+            return state.GetStages().ToList<ConfigItemInterface>();
         }
 
         /// <summary>

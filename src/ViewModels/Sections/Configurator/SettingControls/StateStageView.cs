@@ -21,7 +21,7 @@ namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
 
         protected override List<ConfigItemInterface> GetItems()
         {
-            return state.GetStages().ToList();
+            return state.GetStages().ToList<ConfigItemInterface>();
         }
     }
 }

@@ -10,6 +10,7 @@ using JalsaLix.Models.Configurator.Config;
 using JalsaLix.ViewModels.Sections.Configurator.SettingControls;
 using JalsaLix.Views.Items;
 using static JalsaLix.Properties.Resources;
+using LightEffectEnum = JalsaLix.Models.Device.Config.LightEffectEnum;
 
 namespace JalsaLix.Views.Sections.Configurator.SettingPrintColumns
 {
