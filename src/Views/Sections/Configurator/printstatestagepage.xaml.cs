@@ -48,7 +48,8 @@ namespace JalsaLix.Views.Sections.Configurator
             // [stateName, SoundLabelGrid].
             StateInfoStackPanel.Children.Insert(0, stateName);
 
-            PinMultiSelector pinSelector = new PinMultiSelector(config, state.PinCombination, isDisabled: true);
+            PinMultiSelector pinSelector = new PinMultiSelector(config, state.PinCombination);
+            pinSelector.IsEnabled = false;
             pinSelector.SetBorderThickness(2);
             pinSelector.Margin = new Thickness(0, 0, 0, 20);
             pinSelector.HorizontalAlignment = HorizontalAlignment.Left;

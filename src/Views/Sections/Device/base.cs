@@ -64,8 +64,8 @@ namespace JalsaLix.Views.Sections.Device
 
             Simulator = new Simulator(
                 null,
-                oldRFIDOfTransponder: true,
-                isOnlySimulateScan: true
+                showAllStates: true,
+                animateLightEffects: true
             );
             SimulatorContent.Content = Simulator;
 
@@ -84,7 +84,7 @@ namespace JalsaLix.Views.Sections.Device
                         ViewModels.Section.GetInstance().ShowLoadIndicator(Properties.Resources.LoadIndicator_DeviceTransmissionInProgress);
                         GetConfigConfigurator receiver = new GetConfigConfigurator();
                         Connector.Instance.Execute(
-                            new GetConfig(receiver: receiver)
+                            new GetConfig(responseReceiver: receiver)
                         );
                     }
                 )
@@ -272,7 +272,7 @@ namespace JalsaLix.Views.Sections.Device
             // A new receiver on every call, holding this page's labels, simulator and both
             // buttons, so the reply is written into these controls.
             GetInfoReceiver getInfoReceiver = new GetInfoReceiver(SectionDeviceTitle, SectionSubtitle, Simulator, FirmwareVersionLabel, this.loadFromDeviceButton, this.updateFirmwareButton);
-            Connector.Instance.Execute(new GetInfo(receiver: getInfoReceiver));
+            Connector.Instance.Execute(new GetInfo(responseReceiver: getInfoReceiver));
         }
 
 
