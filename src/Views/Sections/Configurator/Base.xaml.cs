@@ -270,7 +270,7 @@ public partial class Base : AbstractSection
             {
                 if (deviceSelector.GetSelected().SegmentCount < _config.GetStages().Count)
                 {
-                    _config.GetStages().RemoveRange(deviceSelector.GetSelected().SegmentCount - 1, _config.GetStages().Count - deviceSelector.GetSelected().SegmentCount);
+                    _config.GetStages().RemoveRange(deviceSelector.GetSelected().SegmentCount, _config.GetStages().Count - deviceSelector.GetSelected().SegmentCount);
                 }
                 // The following Update builds a new selector for the chosen variant along with all
                 // other controls.

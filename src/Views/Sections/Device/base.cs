@@ -219,7 +219,7 @@ namespace JalsaLix.Views.Sections.Device
                            return;
                        }
 
-                       if (!softwareUpdater.IsNewVersionAvailable(response, (string)FirmwareVersionLabel.Content))
+                       if (!softwareUpdater.IsNewVersionAvailable(response, (string)ThisSoftwareVersionLabel.Content))
                        {
                            ViewModels.Section.GetInstance().HideLoadIndicator();
                            MessagePopup.createInformationMessagePopup(Properties.Resources.ConfiguratorUpdate_SuccessNoNewVersionAvailableTitle, "").Show();
