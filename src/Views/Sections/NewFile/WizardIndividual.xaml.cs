@@ -63,6 +63,11 @@ namespace JalsaLix.Views.Sections.NewFile {
 
       var selectItems = new List<SelectItem>();
       selectItems.Add(new SelectItem(Properties.Resources.SectionNewFile_WizardIndividual_TypeOfConfiguration_NoWizard, true));
+      selectItems.Add(new SelectItem(Properties.Resources.SectionNewFile_WizardIndividual_TypeOfConfiguration_FillingLevelAutoscale, true));
+      selectItems.Add(new SelectItem(Properties.Resources.SectionNewFile_WizardIndividual_TypeOfConfiguration_AutoscaleFillingLevel, true));
+      selectItems.Add(new SelectItem(Properties.Resources.SectionNewFile_WizardIndividual_TypeOfConfiguration_FillingLevelSignalTower, true));
+      selectItems.Add(new SelectItem(Properties.Resources.SectionNewFile_WizardIndividual_TypeOfConfiguration_SignalTowerFillingLevel, true));
+      selectItems.Add(new SelectItem(Properties.Resources.SectionNewFile_WizardIndividual_TypeOfConfiguration_OneMode, true));
 
       configSelector = new Select(selectItems, popupState.ConfigIndex);
       configSelector.Margin = new Thickness(0, 0, 0, 10);
