@@ -15,6 +15,8 @@ using JalsaLix.ViewModels.Sections.Configurator.SettingControls;
 using JalsaLix.Views.Items;
 using JalsaLix.Views.Sections.Configurator.SettingPrintColumns;
 using Color = JalsaLix.Views.Sections.Configurator.SettingPrintColumns.Color;
+using Brightness = JalsaLix.Views.Sections.Configurator.SettingPrintColumns.Brightness;
+using LightEffect = JalsaLix.Views.Sections.Configurator.SettingPrintColumns.LightEffect;
 
 namespace JalsaLix.Views.Sections.Configurator
 {
@@ -46,7 +48,8 @@ namespace JalsaLix.Views.Sections.Configurator
             // [stateName, SoundLabelGrid].
             StateInfoStackPanel.Children.Insert(0, stateName);
 
-            PinMultiSelector pinSelector = new PinMultiSelector(config, state.PinCombination, isDisabled: true);
+            PinMultiSelector pinSelector = new PinMultiSelector(config, state.PinCombination);
+            pinSelector.IsEnabled = false;
             pinSelector.SetBorderThickness(2);
             pinSelector.Margin = new Thickness(0, 0, 0, 20);
             pinSelector.HorizontalAlignment = HorizontalAlignment.Left;
