@@ -13,6 +13,9 @@ using Xunit;
 using DeviceLightEffect = JalsaLix.Models.Device.Config.LightEffectEnum;
 using DeviceState = JalsaLix.Models.Device.Config.State;
 
+// One test switches the language of the resources, which every new config reads.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace JalsaLix.Tests
 {
     public class ConfigTests
@@ -32,6 +35,24 @@ namespace JalsaLix.Tests
         private static string[] Segments(DeviceState state)
         {
             return JsonDocument.Parse(state.Stringify()).RootElement.GetProperty("Segments").EnumerateArray().Select(segment => segment.GetRawText()).ToArray();
+        }
+
+        /// <summary>
+        /// One letter per segment, the same letter for equal segments, "." for dark ones.
+        /// </summary>
+        private static string Pattern(DeviceState state)
+        {
+            var letters = new List<string>();
+            string pattern = "";
+            foreach (string segment in Segments(state))
+            {
+                if (segment != Dark && !letters.Contains(segment))
+                {
+                    letters.Add(segment);
+                }
+                pattern += segment == Dark ? '.' : (char)('A' + letters.IndexOf(segment));
+            }
+            return pattern;
         }
 
         private static string[] Repeat(string segment, int count)
@@ -113,6 +134,39 @@ namespace JalsaLix.Tests
 
             string limitedGreen = "{\"r\":0,\"g\":102,\"b\":0,\"brightness\":255,\"lightEffect\":3}";
             Assert.Equal(Repeat(Dark, 10).Concat(Repeat(limitedGreen, 5)), Segments(config.ToDeviceExportConfig().States[1]));
+        }
+
+        [Fact]
+        public void EachModeSplitsTheSegmentsItsOwnWay()
+        {
+            // Autoscale shares all nine segments among the active stages, pins 1 and 3 here.
+            Assert.Equal("AAAABBBBB", Pattern(new Autoscale().GenerateDemo().ToDeviceExportConfig().States[5]));
+
+            // Individual shows the state on the combination, or nothing.
+            List<DeviceState> individual = new Individual().GenerateDemo().ToDeviceExportConfig().States;
+            Assert.Equal(("AAAAAAAAA", "........."), (Pattern(individual[1]), Pattern(individual[2])));
+
+            // Filling level lights the stages up to the active one; 4 stages on 15 segments
+            // leave 3 over, which the allocation places.
+            var config = new Config(ModeEnum.FILLING_LEVEL, FifteenWithSiren);
+            foreach (Color color in new[] { Color.GetDefaultGreen(), Color.GetDefaultBlue(), Color.GetDefaultRed(), Color.GetDefaultWhite() })
+            {
+                var stage = new Stage(config.GetNextFreePinCombination());
+                stage.GetColor().SetFrom(color);
+                config.GetStages().Add(stage);
+            }
+            var patterns = new Dictionary<SegmentAllocationEnum, string>
+            {
+                [SegmentAllocationEnum.TOP_FILL] = "AAABBBB........",
+                [SegmentAllocationEnum.BOTTOM_FILL] = "AAAABBBB.......",
+                [SegmentAllocationEnum.TOP_DISABLED] = "AAABBB.........",
+                [SegmentAllocationEnum.BOTTOM_DISABLED] = "...AAABBB......",
+            };
+            foreach (var (allocation, pattern) in patterns)
+            {
+                config.SegmentAllocationEnum = allocation;
+                Assert.Equal(pattern, Pattern(config.ToDeviceExportConfig().States[2]));
+            }
         }
 
         [Fact]
