@@ -1,5 +1,5 @@
 /*
- * Segment light effects, written to JSON as their names (OFF, FLASH, ON, CONTINUOUS, BLINK_1_HZ ...).
+ * Segment light effects, written to JSON as the strings OFF, FLASH and ON.
  */
 using System.Runtime.Serialization;
 

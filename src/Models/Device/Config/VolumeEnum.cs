@@ -1,5 +1,5 @@
 /*
- * Siren volume levels, written to JSON as their names (OFF, LOW, HIGH, MEDIUM0 ...).
+ * Siren volume levels, written to JSON as the strings OFF, LOW or HIGH.
  */
 using System.Runtime.Serialization;
 
