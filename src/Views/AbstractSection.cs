@@ -13,6 +13,8 @@ namespace JalsaLix.Views
     {
         public virtual void Activate(ViewContext context)
         {
+            // A section that has a title sets it after this call.
+            context.SectionContext.GetTitle().Content = null;
             context.SectionContext.GetContentControl().Content = this;
         }
 
