@@ -1098,6 +1098,12 @@ namespace JalsaLix.Properties {
             }
         }
         
+        internal static string SectionNewFile_WizardFillingLevel_AllocationOfUnassignedSegments {
+            get {
+                return ResourceManager.GetString("SectionNewFile_WizardFillingLevel_AllocationOfUnassignedSegments", resourceCulture);
+            }
+        }
+        
         internal static string SectionNewFile_WizardFillingLevel_AmountOfAssignedSegments {
             get {
                 return ResourceManager.GetString("SectionNewFile_WizardFillingLevel_AmountOfAssignedSegments", resourceCulture);
@@ -1125,6 +1131,24 @@ namespace JalsaLix.Properties {
         internal static string SectionNewFile_WizardFillingLevel_AsSubWizard_SaveButton {
             get {
                 return ResourceManager.GetString("SectionNewFile_WizardFillingLevel_AsSubWizard_SaveButton", resourceCulture);
+            }
+        }
+        
+        internal static string SectionNewFile_WizardFillingLevel_Color {
+            get {
+                return ResourceManager.GetString("SectionNewFile_WizardFillingLevel_Color", resourceCulture);
+            }
+        }
+        
+        internal static string SectionNewFile_WizardFillingLevel_ColorGradient {
+            get {
+                return ResourceManager.GetString("SectionNewFile_WizardFillingLevel_ColorGradient", resourceCulture);
+            }
+        }
+        
+        internal static string SectionNewFile_WizardFillingLevel_Device {
+            get {
+                return ResourceManager.GetString("SectionNewFile_WizardFillingLevel_Device", resourceCulture);
             }
         }
         

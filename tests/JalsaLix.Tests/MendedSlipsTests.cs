@@ -1,7 +1,8 @@
 /*
- * Tests of slips in the first commit's model, each failing there: the migration of low old
- * brightness values, the preview key of upside-down configs, the individual wizard's stage
- * prediction, black colours, and the preview of a duplicated state.
+ * Tests of slips in the model, each failing before its mend: the migration of low old brightness
+ * values, the preview key of upside-down configs, the individual wizard's stage prediction and its
+ * "No wizard" choice, the brightness label of dark filler stages, black colours, and the preview
+ * of a duplicated state.
  */
 using JalsaLix.Models.Configurator.Config;
 using JalsaLix.Models.Configurator.Config.Generators;
@@ -54,6 +55,28 @@ namespace JalsaLix.Tests
 
             Assert.Equal(64, config.GetStates().Count);
             Assert.All(config.GetStates(), state => Assert.Equal(15, state.CountStagesSegments()));
+        }
+
+        [Fact]
+        public void NoWizardIsTheStartingChoiceAndGivesTheDemo()
+        {
+            var popupState = new WizardIndividualPopupState();
+            Assert.Equal(WizardIndividualModeEnum.NO_WIZARD, popupState.Mode);
+
+            Config config = new Individual().GenerateFromWizard(popupState);
+            Assert.Single(config.GetStates());
+            Assert.Equal(15, config.GetStates()[0].CountStagesSegments());
+        }
+
+        [Fact]
+        public void DarkFillerStagesOfAWizardMadeConfigAreLabelledAtTheLowestBrightness()
+        {
+            var popupState = new WizardIndividualPopupState { Mode = WizardIndividualModeEnum.ONE_MODE };
+            Config config = new Individual().GenerateFromWizard(popupState);
+            int[] levels = config.GetStates().SelectMany(state => state.GetStages()).Select(stage => (int)stage.GetBrightness()).Distinct().Order().ToArray();
+
+            Assert.Equal(new[] { 0, 100 }, levels);
+            Assert.Equal(new[] { Brightness.GetLabels()[0], Brightness.GetLabels()[3] }, levels.Select(Brightness.GetLabelFromLevel));
         }
 
         [Fact]

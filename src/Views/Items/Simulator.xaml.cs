@@ -114,9 +114,10 @@ namespace JalsaLix.Views.Items
                     if (this.pinCombination != null && !this.showAllStates && !this.IsMuted && !this.hasSoundPlayerStarted && this.activeDeviceConfig.States.Count > 0)
                     {
                         State state = this.activeDeviceConfig.States[0];
-                        if (state.Sound != null && state.Sound.DefaultIdent != null)
+                        // Only the default sounds have wav files here, so a custom tone is not
+                        // played.
+                        if (state.Sound != null && state.Sound.DefaultIdent != null && Sound.GetDefaultFromIdent(state.Sound.DefaultIdent) is Sound sound)
                         {
-                            Sound sound = Sound.GetDefaultFromIdent(state.Sound.DefaultIdent);
                             this.soundPlayer.Init(new LoopedWaveStream(new WaveFileReader(Application.GetResourceStream(sound.GetUri()).Stream)));
                             // The loudness percentage becomes a player volume from 0 to 1. For
                             // example, 50 gives 0.5f.

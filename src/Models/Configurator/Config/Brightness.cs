@@ -17,8 +17,9 @@ public class Brightness
 
     public static string GetLabelFromLevel(int level)
     {
-        // A level that is not in the list gives index -1, and the label lookup then throws.
-        int index = GetLevels().IndexOf(level);
+        // A level that is not in the list, such as the 0 of the generators' dark filler stages,
+        // gets the lowest level's label, as the brightness slider shows it at its minimum.
+        int index = Math.Max(GetLevels().IndexOf(level), 0);
         return GetLabels()[index];
     }
 

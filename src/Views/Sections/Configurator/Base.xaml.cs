@@ -76,8 +76,11 @@ public partial class Base : AbstractSection
     public override AbstractSection DuplicateStateful()
     {
         // The copy gets the same Config reference and wizard handler, so edits in either section
-        // act on one object.
-        return new Base(_config, onClickBackToWizardHandler);
+        // act on one object. Previews already taken are not queued again, so the copy's finalize
+        // button keeps the visibility it had here.
+        Base section = new Base(_config, onClickBackToWizardHandler);
+        section.finalizeButton.Visibility = finalizeButton.Visibility;
+        return section;
     }
 
     private void InitView()

@@ -65,10 +65,10 @@ namespace JalsaLix.Views.Sections.Configurator
             resetButton.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             resetButton.OnClick(delegate (object sender, System.Windows.RoutedEventArgs args)
             {
-                // Reset puts in the stages of the first state of a newly generated demo config and
-                // leaves the state's other properties as they are.
+                // Reset puts in the stages of the first state of a newly generated demo config for
+                // the configuration's device and leaves the state's other properties as they are.
                 state.GetStages().Clear();
-                Config demoConfig = new Individual().GenerateDemo();
+                Config demoConfig = new Individual().GenerateDemo(config.GetDevice());
                 state.GetStages().AddRange(demoConfig.GetStates()[0].GetStages());
                 Update();
             });

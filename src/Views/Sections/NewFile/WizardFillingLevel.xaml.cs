@@ -69,6 +69,12 @@ namespace JalsaLix.Views.Sections.NewFile
                 this.state = this.initialState.Duplicate();
             }
 
+            // The captions of the device, allocation and colour choices.
+            this.DeviceLabel.Content = Properties.Resources.SectionNewFile_WizardFillingLevel_Device;
+            this.AllocationOfUnassignedSegmentsLabels.Content = Properties.Resources.SectionNewFile_WizardFillingLevel_AllocationOfUnassignedSegments;
+            this.ColorLabel.Content = Properties.Resources.SectionNewFile_WizardFillingLevel_Color;
+            this.ColorGradientLabel.Content = Properties.Resources.SectionNewFile_WizardFillingLevel_ColorGradient;
+
             // Clamps before the slider is built, so its starting value lies between 1 and the
             // maximum.
             state.AmountOfStages = Math.Min(state.AmountOfStages, GetMaxAmountOfStages());
@@ -191,13 +197,14 @@ namespace JalsaLix.Views.Sections.NewFile
         /// </summary>
         private void updateLeftSide()
         {
+            // Keeps the slider's range in step with the current device after a device change. It
+            // comes first, so the counts below use the value that a lowered maximum leaves.
+            amountOfStagesSlider.SetMaximum(this.GetMaxAmountOfStages());
+
             var multiplied = Math.Floor(this.GetMaxAmountOfStages() / amountOfStagesSlider.GetValue()) *
                              amountOfStagesSlider.GetValue();
 
             var remainder = this.GetMaxAmountOfStages() - multiplied;
-
-            // Keeps the slider's range in step with the current device after a device change.
-            amountOfStagesSlider.SetMaximum(this.GetMaxAmountOfStages());
 
             this.AmountOfAssignedSegments.Content = Properties.Resources.SectionNewFile_WizardFillingLevel_AmountOfAssignedSegments +
                                                     ": " + multiplied;

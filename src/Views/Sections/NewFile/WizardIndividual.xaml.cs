@@ -107,6 +107,13 @@ namespace JalsaLix.Views.Sections.NewFile {
           popupState.secondaryModeState.ModeEnum = ModeEnum.FILLING_LEVEL;
         }
 
+        // The new type may allow fewer stages; above that the wizard would need more than 64
+        // states. The primary count is lowered first, since the secondary maximum depends on it.
+        if (popupState.Mode != WizardIndividualModeEnum.NO_WIZARD) {
+          LowerAmountOfStages(popupState.primaryModeState, generator.PredictPrimaryMaximumAmountOfStages(popupState));
+          LowerAmountOfStages(popupState.secondaryModeState, generator.PredictSecondaryMaximumAmountOfStages(popupState));
+        }
+
         Update();
       });
 
@@ -132,6 +139,14 @@ namespace JalsaLix.Views.Sections.NewFile {
       saveButton = new Button();
       SaveControls.Content = saveButton;
       saveButton.SetContent(Properties.Resources.SectionNewFile_WizardFillingLevel_SaveButton);
+    }
+
+    /// <summary>
+    /// Lowers both stage counts of a mode state to the maximum, as SecondaryAmountOfSegments does.
+    /// </summary>
+    private void LowerAmountOfStages(WizardIndividualModeState modeState, int maximum) {
+      modeState.subwizardModeState.AmountOfStages = Math.Min(maximum, modeState.subwizardModeState.AmountOfStages);
+      modeState.fillingLevelPopupState.AmountOfStages = Math.Min(maximum, modeState.fillingLevelPopupState.AmountOfStages);
     }
 
     private void AddSecondaryModeControls() {

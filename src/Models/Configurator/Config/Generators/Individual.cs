@@ -55,7 +55,8 @@ namespace JalsaLix.Models.Configurator.Config.Generators
         {
             var state = (WizardIndividualPopupState) initialPopupState;
 
-            // An undefined mode falls back to the demo for the wizard's device.
+            // No wizard, which is also the mode before any choice, gives the demo for the wizard's
+            // device.
             if(state.Mode == WizardIndividualModeEnum.UNDEFINED)
             {
                 return GenerateDemo(state.Device);
