@@ -47,7 +47,9 @@ namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
             nameSplitButton.SetContent(state.Name);
             nameSplitButton.OnClick((sender, args) =>
             {
-                var popup = new Views.Items.Popup.Base(800, 800, "", viewContext);
+                // 860 wide, so that beside the 220 px simulator and its 20 px margin the 575 px
+                // state settings table fits within the popup's 20 px padding and border.
+                var popup = new Views.Items.Popup.Base(860, 800, "", viewContext);
                 // On completion the popup refreshes the configurator section directly rather than
                 // through InvokeOnChange. It casts that section's content control to
                 // Views.Sections.Configurator.Base and then closes itself.
@@ -57,7 +59,7 @@ namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
                     popup.Close();
                 });
                 popup.AddContent(control);
-                // Showing the 800 by 800 popup replaces whatever the view context's popup area
+                // Showing the 860 by 800 popup replaces whatever the view context's popup area
                 // held before.
                 this.viewContext.PopupContentControl.Content = popup;
             });
