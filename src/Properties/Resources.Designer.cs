@@ -1182,9 +1182,21 @@ namespace JalsaLix.Properties {
             }
         }
         
+        internal static string SectionNewFile_WizardIndividual_SecondaryAmountOfSegments {
+            get {
+                return ResourceManager.GetString("SectionNewFile_WizardIndividual_SecondaryAmountOfSegments", resourceCulture);
+            }
+        }
+        
         internal static string SectionNewFile_WizardIndividual_SecondaryMode_Title {
             get {
                 return ResourceManager.GetString("SectionNewFile_WizardIndividual_SecondaryMode_Title", resourceCulture);
+            }
+        }
+        
+        internal static string SectionNewFile_WizardIndividual_TypeOfConfiguration {
+            get {
+                return ResourceManager.GetString("SectionNewFile_WizardIndividual_TypeOfConfiguration", resourceCulture);
             }
         }
         

@@ -60,6 +60,8 @@ namespace JalsaLix.Views.Sections.NewFile {
       // ConfigStackPanel starts as Label, Label, PreconfigPanel. Inserting at 1 puts the device
       // selector after the first label, so index 3 below then falls just before PreconfigPanel.
       ConfigStackPanel.Children.Insert(1, deviceSelector.View);
+      DeviceLabel.Content = Properties.Resources.SectionNewFile_WizardFillingLevel_Device;
+      TypeOfConfigurationLabel.Content = Properties.Resources.SectionNewFile_WizardIndividual_TypeOfConfiguration;
 
       var selectItems = new List<SelectItem>();
       selectItems.Add(new SelectItem(Properties.Resources.SectionNewFile_WizardIndividual_TypeOfConfiguration_NoWizard, true));
@@ -160,6 +162,7 @@ namespace JalsaLix.Views.Sections.NewFile {
       // SecondaryStackPanel holds DockPanel, Label, SecondaryModeControl. The slider goes after
       // the label, then the selector at 3 sits between the slider and the configure button.
       SecondaryStackPanel.Children.Insert(2, amountOfSecondarySegmentsSlider);
+      SecondaryAmountOfSegmentsLabel.Content = Properties.Resources.SectionNewFile_WizardIndividual_SecondaryAmountOfSegments;
 
       // Passed as a function so the stage limit is computed when the sub-dialog opens, using the
       // segment count at that moment.
