@@ -1,12 +1,12 @@
 /*
- * Builds the device page: the constructor fills placeholder labels, hosts a scan-only simulator,
- * and adds link buttons for configurations, the manual, the legal notice, firmware update, support
- * and app update. Device data arrives later: ConnectDevice sends a GetInfo request, and its
- * receiver is handed the labels, the simulator and the two buttons that depend on the device, so
- * it can fill them in once the device answers. The refresh button repeats that request. The
- * firmware and app update checks run on the click, behind the shared load indicator, and end in a
- * popup. A confirmed firmware update goes through StartFirmwareUpload, which requests a system
- * reset and hands over the downloaded image.
+ * Builds the device page: the constructor fills placeholder labels, hosts a simulator that shows
+ * all the device's states, and adds link buttons for configurations, the manual, the legal notice,
+ * firmware update, support and app update. Device data arrives later: ConnectDevice sends a GetInfo
+ * request, and its receiver is handed the labels, the simulator and the two buttons that depend on
+ * the device, so it can fill them in once the device answers. The refresh button repeats that
+ * request. The firmware and app update checks run on the click, behind the shared load indicator,
+ * and end in a popup. A confirmed firmware update goes through StartFirmwareUpload, which requests
+ * a system reset and hands over the downloaded image.
  */
 using System;
 using System.Collections.Generic;
