@@ -10,6 +10,7 @@ using JalsaLix.Models.Configurator.Config.Generators;
 using JalsaLix.Models.View;
 using JalsaLix.Properties;
 using Xunit;
+using DeviceConfig = JalsaLix.Models.Device.Config.Config;
 using DeviceLightEffect = JalsaLix.Models.Device.Config.LightEffectEnum;
 using DeviceState = JalsaLix.Models.Device.Config.State;
 
@@ -123,6 +124,10 @@ namespace JalsaLix.Tests
                 Assert.Contains(sound, states[1].Stringify());
                 Assert.Contains("\"Sound\":{\"mode\":2,\"volume\":0,", states[2].Stringify());
             }
+
+            // The device configuration reads back as it was written.
+            string json = config.ToDeviceExportConfig().Stringify();
+            Assert.Equal(json, DeviceConfig.Parse(json).Stringify());
         }
 
         [Fact]

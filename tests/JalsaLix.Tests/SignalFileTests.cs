@@ -32,6 +32,11 @@ namespace JalsaLix.Tests
             Assert.Equal(config.Stringify(), opened.GetConfiguratorConfig().Stringify());
             Assert.Equal(config.ToDeviceExportConfig().States[63].Stringify(), opened.GetFromString("state_config_63.json"));
             Assert.Null(opened.GetFromString("state_config_64.json"));
+
+            // Saving another config into the opened file replaces its config.
+            Config other = new Autoscale().GenerateDemo();
+            opened.SetConfiguratorFile(other.GetBytes());
+            Assert.Equal(other.Stringify(), new ConfigFile(opened.GetBytes()).GetConfiguratorConfig().Stringify());
         }
 
         [Fact]

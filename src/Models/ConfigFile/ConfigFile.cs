@@ -93,7 +93,9 @@ namespace JalsaLix.Models.ConfigFile
 
         public void SetFile(string filename, byte[] data)
         {
-            // Every call adds a new entry, using the fastest compression.
+            // An entry of the same name is replaced, so GetFile reads the new content; the new entry
+            // uses the fastest compression.
+            zip.GetEntry(filename)?.Delete();
             using (Stream entryStream = zip.CreateEntry(filename, CompressionLevel.Fastest).Open())
             {
                 using (var ms = new MemoryStream(data))

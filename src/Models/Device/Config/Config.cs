@@ -33,7 +33,7 @@ public class Config
 
     [DataMember] private string ident;
 
-    [DataMember] public List<State> States { get; } = new();
+    [DataMember] public List<State> States { get; private set; } = new();
 
     public string Stringify()
     {
