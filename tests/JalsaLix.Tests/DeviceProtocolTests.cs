@@ -55,10 +55,10 @@ namespace JalsaLix.Tests
         public void RepliesInChunksAreReadAsInfoAsSignalFileAndAsEmptyReply()
         {
             string json = "{\"firmwareVersion\":\"v1.2.3\",\"articleNumber\":\"SL-9\",\"firstConfig\":true,"
-                          + "\"hardware\":{\"hardwareVariant\":3,\"hardwareRevision\":2,\"mac\":42}}";
+                          + "\"hardware\":{\"hardwareVariant\":3,\"hardwareRevision\":2,\"mac\":2482700206082}}";
             Info info = Receive<Responses.GetInfo>(
                 new Requests.GetInfo(null), "HTTP/1.0 200 OK\r\nContent-Type: application/json\r\n", Encoding.UTF8.GetBytes(json), 7).GetMessage();
-            Assert.Equal(("v1.2.3", "SL-9", true, 3, 2, 42),
+            Assert.Equal(("v1.2.3", "SL-9", true, 3, 2, 2482700206082),
                 (info.GetFirmwareVersion(), info.GetArticleNumber(), info.HasFirstConfig(), info.GetHardwareVariant(), info.GetHardwareRevision(), info.GetHardwareMac()));
 
             Config config = new Autoscale().GenerateDemo();

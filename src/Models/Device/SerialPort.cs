@@ -160,7 +160,8 @@ namespace JalsaLix.Models.Device
             byte[] buffer = new byte[port.BytesToRead];
             try
             {
-                port.Read(buffer, 0, buffer.Length);
+                // Read may return fewer bytes than were waiting, so the buffer is cut to them.
+                Array.Resize(ref buffer, port.Read(buffer, 0, buffer.Length));
                 result = new DataReceived(true, buffer);
             }
             catch (Exception e)

@@ -3,7 +3,8 @@
  * at the head of the list. A non-null activeResponse marks a request in flight, and every
  * completion path calls ProgressNext, which removes the head and starts the next request. A 10
  * second timer, restarted after every chunk, fails the active request on silence, disconnects the
- * port and sets stateFailed, which nothing here clears.
+ * port and sets stateFailed, which nothing here clears. Everything runs on the application's
+ * dispatcher.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -22,9 +23,10 @@ namespace JalsaLix.Models.Device.RestApi
         private bool stateFailed = false;
 
         /// <summary>
-        /// The timer ticks on the dispatcher of the thread that creates the queue.
+        /// The timer ticks on the application's dispatcher, even where a receiver's delayed
+        /// follow-up creates the queue on a pool thread.
         /// </summary>
-        private DispatcherTimer timeoutTimer = new DispatcherTimer();
+        private DispatcherTimer timeoutTimer = new DispatcherTimer(DispatcherPriority.Normal, System.Windows.Application.Current.Dispatcher);
 
         public RestApiQueue(SerialPort serialPort)
         {
@@ -36,6 +38,14 @@ namespace JalsaLix.Models.Device.RestApi
 
         public void AddRequest(AbstractRequest request)
         {
+            // Requests may be added from other threads, e.g. a receiver's delayed follow-up, while
+            // the queue itself runs on its timer's dispatcher alone.
+            if (!timeoutTimer.Dispatcher.CheckAccess())
+            {
+                timeoutTimer.Dispatcher.BeginInvoke(() => AddRequest(request));
+                return;
+            }
+
             requests.Add(request);
             Progress();
         }
@@ -62,7 +72,7 @@ namespace JalsaLix.Models.Device.RestApi
             
             timeoutTimer.Start();
             // Write returns at its first await, so the bytes are written on a pool thread while
-            // this method continues.
+            // this method continues, and a failed write is handled back on this thread.
             Write(request);
 
             // A request that expects no reply is reported as received right away, without waiting
@@ -78,18 +88,34 @@ namespace JalsaLix.Models.Device.RestApi
 
         private async void Write(AbstractRequest request)
         {
-            await Task.Run(() =>
+            AbstractResponse response = activeResponse;
+            if (!await Task.Run(() => serialPort.Write(request.HttpMessage.Build())))
             {
-                if (!serialPort.Write(request.HttpMessage.Build()))
+                request.ResponseReceiver?.OnFailure(response, serialPort.Errors);
+                // A request that expects no reply has already been passed on to the next one.
+                if (activeResponse == response)
                 {
-                    request.ResponseReceiver?.OnFailure(activeResponse, serialPort.Errors);
                     ProgressNext();
                 }
-            });
+            }
         }
 
         void DataReceiverInterface.OnDataReceived(DataReceived dataReceived)
         {
+            // The port calls this on its event thread; the chunk is handled on the queue's own.
+            if (!timeoutTimer.Dispatcher.CheckAccess())
+            {
+                timeoutTimer.Dispatcher.BeginInvoke(() => ((DataReceiverInterface)this).OnDataReceived(dataReceived));
+                return;
+            }
+
+            // Bytes, port errors and pin changes that come while no request is in flight are
+            // ignored.
+            if (activeResponse == null)
+            {
+                return;
+            }
+
             timeoutTimer.Stop();
 
             if (stateFailed || !dataReceived.Success)

@@ -37,7 +37,7 @@ public class Info : AbstractJsonMessage
         return data["hardware"]["hardwareRevision"];
     }
 
-    public int GetHardwareMac()
+    public long GetHardwareMac()
     {
         return data["hardware"]["mac"];
     }
