@@ -42,6 +42,9 @@ namespace JalsaLix.Models.Utilities
             MemoryStream stm = new MemoryStream();
 
             encoder.Save(stm);
+            // The image reads the stream from its current position, so it starts over at the PNG's
+            // first byte.
+            stm.Position = 0;
 
             BitmapImage image = new BitmapImage();
             image.BeginInit();

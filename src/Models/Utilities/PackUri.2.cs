@@ -16,6 +16,7 @@ namespace JalsaLix.Models.Utilities
             StreamResourceInfo stream = Application.GetResourceStream(uri);
 
             byte[] readBuffer = new byte[4194304];
+            using (stream.Stream)
             using (MemoryStream writeStream = new MemoryStream())
             {
                 int bytesReadCount;

@@ -21,8 +21,9 @@ namespace JalsaLix.Models.Utilities
         public static string ReadUnicodeFrom(Uri uri)
         {
             var data = System.Windows.Application.GetResourceStream(uri);
-            // StreamReader detects the encoding from a byte order mark and falls back to UTF-8.
-            var reader = new System.IO.StreamReader(data.Stream);
+            // StreamReader detects the encoding from a byte order mark and falls back to UTF-8;
+            // disposing it also closes the resource stream.
+            using var reader = new System.IO.StreamReader(data.Stream);
 
             return reader.ReadToEnd();
         }

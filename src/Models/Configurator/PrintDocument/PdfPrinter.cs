@@ -37,14 +37,19 @@ public class PdfPrinter
         const string memoryStreamName = "memorystream://print-document.xps";
         var uri = new Uri(memoryStreamName);
         // Registering the package under a memorystream URI lets a second XpsDocument read it
-        // without a file; it is removed again once conversion is done.
+        // without a file; it is removed again once conversion is done or has failed.
         PackageStore.AddPackage(uri, package);
         var xpsDocument = new XpsDocument(package, System.IO.Packaging.CompressionOption.SuperFast, uri.AbsoluteUri);
 
-        XpsConverter.Convert(xpsDocument, targetFilePath, 0);
-
-        PackageStore.RemovePackage(uri);
-        package.Close();
+        try
+        {
+            XpsConverter.Convert(xpsDocument, targetFilePath, 0);
+        }
+        finally
+        {
+            PackageStore.RemovePackage(uri);
+            package.Close();
+        }
     }
 
     public void Print()
