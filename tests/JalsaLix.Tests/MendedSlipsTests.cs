@@ -103,6 +103,12 @@ namespace JalsaLix.Tests
             copy.GetStages()[0].GetColor().SetFrom(Color.GetDefaultRed());
             Assert.True(copy.PreviewImage.NeedsUpdate());
             Assert.False(state.PreviewImage.NeedsUpdate());
+
+            // A state parsed from JSON has no preview yet; its copy gets one of its own.
+            State parsedCopy = State.Parse(state.Stringify()).Duplicate(config);
+            parsedCopy.PreviewImage.NeedsUpdate();
+            parsedCopy.GetStages()[0].GetColor().SetFrom(Color.GetDefaultGreen());
+            Assert.True(parsedCopy.PreviewImage.NeedsUpdate());
         }
     }
 }
