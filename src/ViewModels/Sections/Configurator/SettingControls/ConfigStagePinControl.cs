@@ -42,22 +42,22 @@ namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
             {
                 // Only assignable pins are listed. Each entry's flag is true when the pin belongs
                 // to no stage or to this item, which sets pins held by other items apart.
-                var selections = Config.Pins
+                var assignablePins = Config.Pins
                     .Where((x) => x.IsAssignable())
-                    .ToList()
+                    .ToList();
+                var selections = assignablePins
                     .ConvertAll((Pin input) =>
                     {
                         return new SelectItem(input.GetLabel(), Config.GetStageFromPin(input.Number) == null || Config.GetStageFromPin(input.Number) == item);
                     });
 
-                // The preselected entry is the active pin number minus one, e.g. pin 3 selects
-                // entry 2.
-                select = new Views.Items.Form.Select(selections, item.PinCombination.GetActiveNumber() - 1);
+                // The preselected entry is the listed pin with the active pin number, or none.
+                select = new Views.Items.Form.Select(selections, assignablePins.FindIndex((x) => x.Number == item.PinCombination.GetActiveNumber()));
                 ((Views.Items.Form.Select)select).OnChange((object sender, SelectionChangedEventArgs args) =>
                 {
-                    // The selected index is looked up in the full Config.Pins list. The item is
-                    // cast to Stage here, so this branch requires a Stage.
-                    Config.AssignPin((Stage)item, Config.Pins[((Views.Items.Form.Select)select).GetSelectedIndex()].Number);
+                    // The selected index is looked up in the listed pins. The item is cast to
+                    // Stage here, so this branch requires a Stage.
+                    Config.AssignPin((Stage)item, assignablePins[((Views.Items.Form.Select)select).GetSelectedIndex()].Number);
                     InvokeOnChange();
                 });
                 select.VerticalAlignment = VerticalAlignment.Center;
