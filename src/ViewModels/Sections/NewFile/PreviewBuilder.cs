@@ -392,7 +392,7 @@ namespace JalsaLix.ViewModels.Sections.NewFile
                     if (newColor != null)
                     {
                         saveAction(newColor);
-                        button.SetBackground(color);
+                        button.SetBackground(newColor);
                     }
                     
                     popup.Close();
