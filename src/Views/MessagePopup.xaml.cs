@@ -105,7 +105,7 @@ public partial class MessagePopup
 
     public void Close()
     {
-        InvokeOnClose();
+        // The hosting popup's close handler runs the close callbacks.
         Application.Current.Dispatcher.Invoke(() =>
         {
             popup.Close();
