@@ -49,10 +49,10 @@ namespace JalsaLix.Views.Sections.Configurator
             this.saveButton.SetContent(Properties.Resources.SectionConfigurator_ConfigurePinPopup_SaveButton);
             this.saveButton.OnClick(((sender, args) =>
             {
-                foreach(Pin pin in pins)
+                foreach(Pin pin in pins.GetRange(0, this.colorTextBoxes.Count))
                 {
                     // The pin's list index selects its pair of text boxes, in the order AddInputs
-                    // filled them.
+                    // filled them; pins past the eighth have none and are left as they are.
                     int index = pins.IndexOf(pin);
                     pin.Color = this.colorTextBoxes[index].GetValue();
                     pin.Description = this.descriptionTextBoxes[index].GetValue();
