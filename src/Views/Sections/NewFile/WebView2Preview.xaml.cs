@@ -51,7 +51,9 @@ namespace JalsaLix.Views.Sections.NewFile
         private async void InitializeAsync()
         {
             await this.webView2.WebView.EnsureCoreWebView2Async();
+#if DEBUG
             this.webView2.WebView.CoreWebView2.OpenDevToolsWindow();
+#endif
             
             this.webView2.WebView.CoreWebView2.WebMessageReceived += (sender, args) =>
             {
