@@ -46,7 +46,16 @@ namespace JalsaLix.ViewModels.Sections.Device.RestApiResponseReceiver
 
                 // The drive path is used as a plain string prefix, so it must already end with a
                 // directory separator for the file to be written at the drive's root.
-                WriteAllBytes(firmwareDiscover + "esign.uf2", firmwareData);
+                try
+                {
+                    WriteAllBytes(firmwareDiscover + "esign.uf2", firmwareData);
+                }
+                catch (System.Exception)
+                {
+                    Section.GetInstance().HideLoadIndicator();
+                    MessagePopup.createErrorMessagePopup(Resources.FirmwareUpdate_Message_Title, Resources.FirmwareUpdate_Message_FirmwareUpdateError_Text).Show();
+                    return;
+                }
                 Section.GetInstance().HideLoadIndicator();
                 MessagePopup.createSuccessMessagePopup(Resources.FirmwareUpdate_Message_Title, Resources.FirmwareUpdate_Message_FirmwareUpdateSuccess_Text).Show();
                 App.Current.Dispatcher.Invoke(() => firmwareVersionLabel.Content = (version));
