@@ -81,14 +81,15 @@ namespace JalsaLix.ViewModels
         {
             // If HideLoadIndicator cancels within 200 ms, the delay ends as Canceled and
             // OnlyOnRanToCompletion skips the continuation, so nothing is shown.
-            this.cancellationTokenSource = new CancellationTokenSource();
+            var cancellationTokenSource = this.cancellationTokenSource = new CancellationTokenSource();
             Task.Delay(200, cancellationTokenSource.Token).ContinueWith(task1 =>
             {
                 Application.Current.Dispatcher.Invoke(delegate
                 {
                     // This catches the case where the delay has already finished but Hide ran
-                    // before the dispatcher executed this delegate.
-                    if (this.cancellationTokenSource.IsCancellationRequested)
+                    // before the dispatcher executed this delegate, even if a later Show has
+                    // replaced the token source since.
+                    if (cancellationTokenSource.IsCancellationRequested || this.cancellationTokenSource.IsCancellationRequested)
                     {
                         return;
                     }
