@@ -91,8 +91,8 @@ namespace JalsaLix.ViewModels.Sections.Configurator
 
         private Sound? GetSound(SoundParentInterface reference)
         {
-            // Returns null whenever SoundIdent is null, even if CustomSound is set.
-            if (reference.SoundIdent == null)
+            // Returns null only when neither SoundIdent nor CustomSound is set.
+            if (reference.SoundIdent == null && reference.CustomSound == null)
             {
                 return null;
             }
