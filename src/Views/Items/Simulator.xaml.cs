@@ -79,7 +79,7 @@ namespace JalsaLix.Views.Items
                 TimeSpan duration = DateTime.Now.Subtract(this.start);
                 if (args.WebMessageAsJson.Contains("SIMULATOR_READY"))
                 {
-                    Trace.WriteLine("Simulator ready after " + duration.Seconds + "." + duration.Milliseconds + "s");
+                    Trace.WriteLine("Simulator ready after " + (int)duration.TotalSeconds + "." + duration.Milliseconds.ToString("D3") + "s");
                     // Clearing the cached string keeps SetConfig's duplicate check from skipping
                     // the post, so a freshly loaded page always receives the config, even when it
                     // is unchanged.
