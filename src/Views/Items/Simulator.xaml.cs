@@ -118,7 +118,9 @@ namespace JalsaLix.Views.Items
                         // played.
                         if (state.Sound != null && state.Sound.DefaultIdent != null && Sound.GetDefaultFromIdent(state.Sound.DefaultIdent) is Sound sound)
                         {
-                            this.soundPlayer.Init(new LoopedWaveStream(new WaveFileReader(Application.GetResourceStream(sound.GetUri()).Stream)));
+                            Stream soundStream = Application.GetResourceStream(sound.GetUri()).Stream;
+                            WaveFileReader waveFileReader = new WaveFileReader(soundStream);
+                            this.soundPlayer.Init(new LoopedWaveStream(waveFileReader));
                             // The loudness percentage becomes a player volume from 0 to 1. For
                             // example, 50 gives 0.5f.
                             this.soundPlayer.Volume = (float) (SoundLoudness.GetPercentage(state.Sound.LoudnessEnum) / 100d);
@@ -127,8 +129,12 @@ namespace JalsaLix.Views.Items
                             this.cancellationTokenSource = new CancellationTokenSource();
                             // A stop, whether manual or timed, cancels the token. A pending timed
                             // stop is then cancelled and its continuation, which needs the delay
-                            // to run to completion, is skipped.
-                            this.soundPlayer.PlaybackStopped += (o, eventArgs) => { this.cancellationTokenSource.Cancel(); };
+                            // to run to completion, is skipped. The handler then removes itself and
+                            // closes this sound's reader and stream; a stop reported after a newer
+                            // sound has started playing is left to that sound's handlers.
+                            EventHandler<StoppedEventArgs> onStopped = null;
+                            onStopped = (o, eventArgs) => { if (this.soundPlayer.PlaybackState != PlaybackState.Stopped) return; this.soundPlayer.PlaybackStopped -= onStopped; this.cancellationTokenSource.Cancel(); waveFileReader.Close(); soundStream.Close(); };
+                            this.soundPlayer.PlaybackStopped += onStopped;
                             if (state.Sound.LengthEnum != SoundLengthEnum.ENDLESS)
                             {
                                 // A finite length stops the looped sound after that many seconds.
