@@ -405,14 +405,15 @@ namespace JalsaLix.Views.Sections.Configurator
         private void StartPlayer()
         {
             WaveFileReader? waveFileReader = null;
+            System.IO.Stream? soundStream = null;
             // The custom page has no preview; the play button is hidden there, so this branch
             // returns without touching the player.
             if (TypeSelect.GetSelectedIndex() == 0)
             {
                 // The minus one undoes the no sound offset; UpdatePlayButton disables the button
                 // on item 0, so the index here is at least 0.
-                soundPlayer.Init(new LoopedWaveStream(new WaveFileReader(
-                    Application.GetResourceStream(Sound.GetDefaults()[defaultSoundSelect.GetSelectedIndex() - 1].GetUri()).Stream))
+                soundPlayer.Init(new LoopedWaveStream(waveFileReader = new WaveFileReader(
+                    soundStream = Application.GetResourceStream(Sound.GetDefaults()[defaultSoundSelect.GetSelectedIndex() - 1].GetUri()).Stream))
                 );
             } else
             {
@@ -451,6 +452,7 @@ namespace JalsaLix.Views.Sections.Configurator
                     this.playButton.SetContent(playImage);
                     isSoundPlayerPlaying = false;
                     waveFileReader?.Close();
+                    soundStream?.Close();
                 });
             };
             this.playButton.SetContent(stopImage);
