@@ -440,9 +440,12 @@ namespace JalsaLix.Views.Sections.Configurator
             }
            
             // Stop, the length timer and the end of playback all raise this event, so the reset of
-            // icon and flag lives only here.
-            soundPlayer.PlaybackStopped += (object? sender, StoppedEventArgs args) =>
+            // icon and flag lives only here. The handler removes itself, as each preview adds its
+            // own.
+            EventHandler<StoppedEventArgs> onStopped = null;
+            onStopped = (object? sender, StoppedEventArgs args) =>
             {
+                soundPlayer.PlaybackStopped -= onStopped;
                 Application.Current.Dispatcher.Invoke(() =>
                 {
 
@@ -455,6 +458,7 @@ namespace JalsaLix.Views.Sections.Configurator
                     soundStream?.Close();
                 });
             };
+            soundPlayer.PlaybackStopped += onStopped;
             this.playButton.SetContent(stopImage);
         }
 
