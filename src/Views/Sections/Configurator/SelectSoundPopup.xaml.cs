@@ -523,8 +523,8 @@ namespace JalsaLix.Views.Sections.Configurator
         }
 
         /// <summary>
-        /// Hidden frequency boxes and text that int.Parse rejects both yield 0, so callers never
-        /// see an exception from this method.
+        /// Hidden frequency boxes yield 0 and text that int.Parse rejects yields -1, which every
+        /// range in Validate refuses; callers never see an exception from this method.
         /// </summary>
         private int GetIntegerFromCustomSoundParameterSoundBox(LabeledTextBox textbox)
         {
@@ -540,7 +540,7 @@ namespace JalsaLix.Views.Sections.Configurator
                 return int.Parse(textbox.GetValue());
             } catch (Exception e)
             {
-                return 0;
+                return -1;
             }
         }
 
@@ -555,7 +555,7 @@ namespace JalsaLix.Views.Sections.Configurator
                 return true;
             }
 
-            // Example: a frequency 1 of 200, or text that does not parse and so reads as 0, is
+            // Example: a frequency 1 of 200, or text that does not parse and so reads as -1, is
             // below 245, so the error popup shows and false is returned.
             int val = GetIntegerFromCustomSoundParameterSoundBox(frequency1TextBox);
             if (frequency1TextBox.Visibility == Visibility.Visible && (val < 245 || val > 6000))
