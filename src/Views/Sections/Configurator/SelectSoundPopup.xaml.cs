@@ -6,7 +6,8 @@
  * PlaybackStopped event resets the play button and the isSoundPlayerPlaying flag. The host
  * registers its save callback with OnSave, which runs only after Validate accepts the custom
  * fields, then reads the result through GetSoundIdent, GetSoundLength, GetSoundLoudness and, for
- * custom tones, CreateSound. OnClose stops any running preview when the popup goes away.
+ * custom tones, CreateSound. OnClose stops any running preview and releases the player when the
+ * popup goes away.
  */
 using System;
 using System.Collections.Generic;
@@ -372,7 +373,8 @@ namespace JalsaLix.Views.Sections.Configurator
         }
 
         /// <summary>
-        /// The host calls this on close so a preview does not keep playing once the popup is gone.
+        /// The host calls this on close so a preview does not keep playing once the popup is gone,
+        /// and the player's audio device is released.
         /// </summary>
         public void OnClose()
         {
@@ -380,6 +382,7 @@ namespace JalsaLix.Views.Sections.Configurator
             {
                 StopPlayer();
             }
+            soundPlayer.Dispose();
         }
 
         /// <summary>
