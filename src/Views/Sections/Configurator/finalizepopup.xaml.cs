@@ -72,7 +72,7 @@ namespace JalsaLix.Views.Sections.Configurator
                 Section.GetInstance().ShowLoadIndicator(Properties.Resources.LoadIndicator_PdfGenerationInProgress);
                 // The ".pdf" suffix lets the shell pick the PDF viewer when the file is opened
                 // below.
-                string outputPath = Path.GetTempFileName() + ".pdf";
+                string outputPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
                 PdfPrinter printer = new PdfPrinter(new DocumentPaginator(config));
                 printer.WriteTo(outputPath);
                 Section.GetInstance().HideLoadIndicator();
