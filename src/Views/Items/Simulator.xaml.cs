@@ -133,7 +133,17 @@ namespace JalsaLix.Views.Items
                             // closes this sound's reader and stream; a stop reported after a newer
                             // sound has started playing is left to that sound's handlers.
                             EventHandler<StoppedEventArgs> onStopped = null;
-                            onStopped = (o, eventArgs) => { if (this.soundPlayer.PlaybackState != PlaybackState.Stopped) return; this.soundPlayer.PlaybackStopped -= onStopped; this.cancellationTokenSource.Cancel(); waveFileReader.Close(); soundStream.Close(); };
+                            onStopped = (o, eventArgs) =>
+                            {
+                                if (this.soundPlayer.PlaybackState != PlaybackState.Stopped)
+                                {
+                                    return;
+                                }
+                                this.soundPlayer.PlaybackStopped -= onStopped;
+                                this.cancellationTokenSource.Cancel();
+                                waveFileReader.Close();
+                                soundStream.Close();
+                            };
                             this.soundPlayer.PlaybackStopped += onStopped;
                             if (state.Sound.LengthEnum != SoundLengthEnum.ENDLESS)
                             {
