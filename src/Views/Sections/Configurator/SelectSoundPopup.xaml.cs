@@ -6,7 +6,8 @@
  * PlaybackStopped event resets the play button and the isSoundPlayerPlaying flag. The host
  * registers its save callback with OnSave, which runs only after Validate accepts the custom
  * fields, then reads the result through GetSoundIdent, GetSoundLength, GetSoundLoudness and, for
- * custom tones, CreateSound. OnClose stops any running preview when the popup goes away.
+ * custom tones, CreateSound. OnClose stops any running preview and releases the player when the
+ * popup goes away.
  */
 using System;
 using System.Collections.Generic;
@@ -372,7 +373,8 @@ namespace JalsaLix.Views.Sections.Configurator
         }
 
         /// <summary>
-        /// The host calls this on close so a preview does not keep playing once the popup is gone.
+        /// The host calls this on close so a preview does not keep playing once the popup is gone,
+        /// and the player's audio device is released.
         /// </summary>
         public void OnClose()
         {
@@ -380,6 +382,7 @@ namespace JalsaLix.Views.Sections.Configurator
             {
                 StopPlayer();
             }
+            soundPlayer.Dispose();
         }
 
         /// <summary>
@@ -405,14 +408,15 @@ namespace JalsaLix.Views.Sections.Configurator
         private void StartPlayer()
         {
             WaveFileReader? waveFileReader = null;
+            System.IO.Stream? soundStream = null;
             // The custom page has no preview; the play button is hidden there, so this branch
             // returns without touching the player.
             if (TypeSelect.GetSelectedIndex() == 0)
             {
                 // The minus one undoes the no sound offset; UpdatePlayButton disables the button
                 // on item 0, so the index here is at least 0.
-                soundPlayer.Init(new LoopedWaveStream(new WaveFileReader(
-                    Application.GetResourceStream(Sound.GetDefaults()[defaultSoundSelect.GetSelectedIndex() - 1].GetUri()).Stream))
+                soundPlayer.Init(new LoopedWaveStream(waveFileReader = new WaveFileReader(
+                    soundStream = Application.GetResourceStream(Sound.GetDefaults()[defaultSoundSelect.GetSelectedIndex() - 1].GetUri()).Stream))
                 );
             } else
             {
@@ -439,9 +443,12 @@ namespace JalsaLix.Views.Sections.Configurator
             }
            
             // Stop, the length timer and the end of playback all raise this event, so the reset of
-            // icon and flag lives only here.
-            soundPlayer.PlaybackStopped += (object? sender, StoppedEventArgs args) =>
+            // icon and flag lives only here. The handler removes itself, as each preview adds its
+            // own.
+            EventHandler<StoppedEventArgs> onStopped = null;
+            onStopped = (object? sender, StoppedEventArgs args) =>
             {
+                soundPlayer.PlaybackStopped -= onStopped;
                 Application.Current.Dispatcher.Invoke(() =>
                 {
 
@@ -451,8 +458,10 @@ namespace JalsaLix.Views.Sections.Configurator
                     this.playButton.SetContent(playImage);
                     isSoundPlayerPlaying = false;
                     waveFileReader?.Close();
+                    soundStream?.Close();
                 });
             };
+            soundPlayer.PlaybackStopped += onStopped;
             this.playButton.SetContent(stopImage);
         }
 
@@ -517,8 +526,8 @@ namespace JalsaLix.Views.Sections.Configurator
         }
 
         /// <summary>
-        /// Hidden frequency boxes and text that int.Parse rejects both yield 0, so callers never
-        /// see an exception from this method.
+        /// Hidden frequency boxes yield 0 and text that int.Parse rejects yields -1, which every
+        /// range in Validate refuses; callers never see an exception from this method.
         /// </summary>
         private int GetIntegerFromCustomSoundParameterSoundBox(LabeledTextBox textbox)
         {
@@ -534,7 +543,7 @@ namespace JalsaLix.Views.Sections.Configurator
                 return int.Parse(textbox.GetValue());
             } catch (Exception e)
             {
-                return 0;
+                return -1;
             }
         }
 
@@ -549,7 +558,7 @@ namespace JalsaLix.Views.Sections.Configurator
                 return true;
             }
 
-            // Example: a frequency 1 of 200, or text that does not parse and so reads as 0, is
+            // Example: a frequency 1 of 200, or text that does not parse and so reads as -1, is
             // below 245, so the error popup shows and false is returned.
             int val = GetIntegerFromCustomSoundParameterSoundBox(frequency1TextBox);
             if (frequency1TextBox.Visibility == Visibility.Visible && (val < 245 || val > 6000))
