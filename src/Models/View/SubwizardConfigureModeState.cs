@@ -74,12 +74,12 @@ namespace JalsaLix.Models.View
             // MemberwiseClone copies AmountOfStages and the defaultColor reference; only the
             // colour list is replaced with copies below.
             SubwizardConfigureModeState instance = (SubwizardConfigureModeState)MemberwiseClone();
-            List<Color> initialColors = new List<Color>();
+            List<Color> duplicatedColors = new List<Color>();
             foreach (Color color in colors)
             {
-                initialColors.Add(color.Duplicate());
+                duplicatedColors.Add(color.Duplicate());
             }
-            instance.colors = initialColors;
+            instance.colors = duplicatedColors;
             return instance;
         }
 
