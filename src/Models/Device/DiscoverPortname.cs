@@ -25,11 +25,11 @@ namespace JalsaLix.Models.Device
             {
                 foreach (var device in searcher.GetInstances())
                 {
-                    object propertyValue = device.GetPropertyValue("ClassGuid");
+                    object classGuid = device.GetPropertyValue("ClassGuid");
                     string pnpDeviceId = device.GetPropertyValue("PnpDeviceID").ToString();
                     if (
-                        propertyValue != null &&
-                        propertyValue.ToString().ToUpper() == "{4D36E978-E325-11CE-BFC1-08002BE10318}" &&
+                        classGuid != null &&
+                        classGuid.ToString().ToUpper() == "{4D36E978-E325-11CE-BFC1-08002BE10318}" &&
                         Regex.Matches(pnpDeviceId, "VID_" + vendorId + "&PID_" + productId + "($|[^A-Z0-9])").Count > 0
                     )
                     {

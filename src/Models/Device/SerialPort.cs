@@ -24,7 +24,7 @@ namespace JalsaLix.Models.Device
         /// </summary>
         public List<string> Errors { get; } = new List<string>();
 
-        private List<DataReceiverInterface> dataReceiver = new List<DataReceiverInterface>();
+        private List<DataReceiverInterface> dataReceivers = new List<DataReceiverInterface>();
 
         public SerialPort(string portName)
         {
@@ -147,7 +147,7 @@ namespace JalsaLix.Models.Device
 
         public void RegisterReceiver(DataReceiverInterface dataReceiver)
         {
-            this.dataReceiver.Add(dataReceiver);
+            dataReceivers.Add(dataReceiver);
         }
 
         private void Callback_OnDataReceived(object sender, SerialDataReceivedEventArgs eventArgs)
@@ -175,7 +175,7 @@ namespace JalsaLix.Models.Device
             }
 
             // Receivers are called on the event thread in the order they were registered.
-            this.dataReceiver.ForEach(dataReceiver => dataReceiver.OnDataReceived(result));
+            dataReceivers.ForEach(dataReceiver => dataReceiver.OnDataReceived(result));
         }
 
         private void Callback_OnErrorReceived(object sender, SerialErrorReceivedEventArgs eventArgs)
@@ -183,13 +183,13 @@ namespace JalsaLix.Models.Device
             // Port errors and pin changes both arrive as failures, which RestApiQueue handles like
             // a failed read.
             DataReceived result = new DataReceived(false, null, JalsaLix.Properties.Resources.Resources_Device_Error_PortErrorReceived);
-            this.dataReceiver.ForEach(dataReceiver => dataReceiver.OnDataReceived(result));
+            dataReceivers.ForEach(dataReceiver => dataReceiver.OnDataReceived(result));
         }
 
         private void Callback_OnPinChanged(object sender, SerialPinChangedEventArgs eventArgs)
         {
             DataReceived result = new DataReceived(false, null, JalsaLix.Properties.Resources.Resources_Device_Error_PinChangedReceived);
-            this.dataReceiver.ForEach(dataReceiver => dataReceiver.OnDataReceived(result));
+            dataReceivers.ForEach(dataReceiver => dataReceiver.OnDataReceived(result));
         }
     }
 }

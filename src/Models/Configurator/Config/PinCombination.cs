@@ -153,20 +153,20 @@ namespace JalsaLix.Models.Configurator.Config
             {
                 for (int flash = 0; flash < 2; flash++)
                 {
-                    for (int pin1 = 0; pin1 < 2; pin1++)
+                    for (int pin4 = 0; pin4 < 2; pin4++)
                     {
-                        for (int pin2 = 0; pin2 < 2; pin2++)
+                        for (int pin3 = 0; pin3 < 2; pin3++)
                         {
-                            for (int pin3 = 0; pin3 < 2; pin3++)
+                            for (int pin2 = 0; pin2 < 2; pin2++)
                             {
-                                for (int pin4 = 0; pin4 < 2; pin4++)
+                                for (int pin1 = 0; pin1 < 2; pin1++)
                                 {
                                     pinCombinationList.Add(
                                         new PinCombination(
-                                            pin4 != 0,
-                                            pin3 != 0,
-                                            pin2 != 0,
                                             pin1 != 0,
+                                            pin2 != 0,
+                                            pin3 != 0,
+                                            pin4 != 0,
                                             flash != 0,
                                             sound != 0
                                         )

@@ -15,9 +15,9 @@ namespace JalsaLix.Models.Configurator.Config
         /// Returns the localized label for every duration, ENDLESS included; any other value
         /// throws.
         /// </summary>
-        public static string GetString(SoundLengthEnum loudnessEnum)
+        public static string GetString(SoundLengthEnum lengthEnum)
         {
-            switch (loudnessEnum)
+            switch (lengthEnum)
             {
                 case SoundLengthEnum.ENDLESS:
                     return Resources.SoundLength_endless;
@@ -43,9 +43,9 @@ namespace JalsaLix.Models.Configurator.Config
         /// Only timed durations have a seconds value. ENDLESS falls to the default branch and
         /// throws, so callers must handle it first.
         /// </summary>
-        public static int GetSeconds(SoundLengthEnum loudnessEnum)
+        public static int GetSeconds(SoundLengthEnum lengthEnum)
         {
-            switch (loudnessEnum)
+            switch (lengthEnum)
             {
                 case SoundLengthEnum.SEC_2:
                     return 2;

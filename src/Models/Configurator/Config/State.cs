@@ -50,13 +50,13 @@ namespace JalsaLix.Models.Configurator.Config
         /// </summary>
         public int CountStagesSegments()
         {
-            int num = 0;
+            int segmentCount = 0;
             foreach (Stage stage in GetStages())
             {
-                num += stage.Span;
+                segmentCount += stage.Span;
             }
 
-            return num;
+            return segmentCount;
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace JalsaLix.Models.Configurator.Config
         public State Duplicate(Config config)
         {
             State copy = Parse(Stringify());
-            if ((object)copy == this)
+            if (copy == this)
             {
                 throw new System.Exception("Not able to duplicate");
             }
@@ -83,18 +83,18 @@ namespace JalsaLix.Models.Configurator.Config
             // Tries numbers 2, 3, and so on in the copy-name format until config has no state with
             // that name. The copy is not added to config here, so two calls before adding either
             // copy yield the same name.
-            int cn = 2;
+            int copyNumber = 2;
             string newName;
             while (true)
             {
-                newName = string.Format(Resources.State_NameOnCopy, this.Name, cn);
+                newName = string.Format(Resources.State_NameOnCopy, this.Name, copyNumber);
                 if (config.GetStateByName(newName) == null)
                 {
                     // Not present
                     break;
                 }
 
-                cn++;
+                copyNumber++;
             }
 
             copy.Name = newName;

@@ -23,7 +23,7 @@ namespace JalsaLix.Models.Configurator.Config.DeviceConfigGenerator
         }
 
         /// <summary>
-        /// Calculates needed values for RBG and returns device config Color class.
+        /// Calculates needed values for RGB and returns device config Color class.
         /// </summary>
         public Models.Device.Config.Color Generate()
         {
@@ -31,8 +31,8 @@ namespace JalsaLix.Models.Configurator.Config.DeviceConfigGenerator
             // sum 510 and factor 0.5, giving (127, 127, 0), or (51, 51, 0) with the 0.4
             // power-limitation factor. Black keeps factor 1 and stays black, and brightness 0
             // always gives black.
-            double amountLiningUp = color.GetRed() + color.GetGreen() + color.GetBlue();
-            var factor = amountLiningUp == 0 ? 1 : 255.0 / amountLiningUp;
+            double channelSum = color.GetRed() + color.GetGreen() + color.GetBlue();
+            var factor = channelSum == 0 ? 1 : 255.0 / channelSum;
 
             if (brightness == 0)
             {

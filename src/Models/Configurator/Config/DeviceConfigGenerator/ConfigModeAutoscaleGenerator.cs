@@ -21,29 +21,29 @@ namespace JalsaLix.Models.Configurator.Config.DeviceConfigGenerator
         {
             var containsAnyPinCombination = false;
 
-            var initialStates = new List<Stage>();
-            var animatedStates = new List<Stage>();
+            var activeStages = new List<Stage>();
+            var animatedStages = new List<Stage>();
 
             foreach (var stage in this.config.GetStages())
             {
                 if (pinCombination.IsActive(stage.PinCombination.GetActiveNumber()))
                 {
-                    initialStates.Add(stage);
+                    activeStages.Add(stage);
                     if (stage.LightEffectEnum != Models.Device.Config.LightEffectEnum.OFF)
                     {
-                        animatedStates.Add(stage);
+                        animatedStages.Add(stage);
                     }
                 }
             }
 
             // When no active stage is animated, all config stages take part in the split, and the
             // activity check below then skips the inactive ones.
-            if (animatedStates.Count == 0)
+            if (animatedStages.Count == 0)
             {
-                animatedStates = this.config.GetStages();
+                animatedStages = this.config.GetStages();
             }
 
-            var amountOfStages = Math.Max(1, animatedStates.Count);
+            var amountOfStages = Math.Max(1, animatedStages.Count);
             var averageSizePerSegment = (int)Math.Floor((double)config.GetDevice().SegmentCount / amountOfStages);
             var rest = config.GetDevice().SegmentCount - averageSizePerSegment * amountOfStages;
 
@@ -62,15 +62,15 @@ namespace JalsaLix.Models.Configurator.Config.DeviceConfigGenerator
             var endStageIncreaseBy = averageSizePerSegment + rest - increaseEndIndex * (amountOfStages - (increaseStartIndex + 1));
 
             var state = new State(config, pinCombination);
-            for (int i = 0; i < animatedStates.Count; i++)
+            for (int i = 0; i < animatedStages.Count; i++)
             {
-                var animatedStage = animatedStates[i];
+                var animatedStage = animatedStages[i];
                 var blockBasedAverageSizePerSegment = averageSizePerSegment;
                 if (i >= increaseStartIndex)
                 {
                     blockBasedAverageSizePerSegment = averageSizePerSegment + increaseEndIndex;
                 }
-                if (i == animatedStates.Count - 1)
+                if (i == animatedStages.Count - 1)
                 {
                     blockBasedAverageSizePerSegment = endStageIncreaseBy;
                 }
@@ -94,7 +94,7 @@ namespace JalsaLix.Models.Configurator.Config.DeviceConfigGenerator
                 state.GetStages().Add(stage);
             }
 
-            foreach (var stage in initialStates)
+            foreach (var stage in activeStages)
             {
                 if (stage.SoundIdent != null)
                 {

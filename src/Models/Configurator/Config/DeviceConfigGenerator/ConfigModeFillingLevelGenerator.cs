@@ -84,9 +84,9 @@ namespace JalsaLix.Models.Configurator.Config.DeviceConfigGenerator
                         state.GetStages().AddRange(initialState.GetStages());
                     }
                     containsAnyPinCombination = true;
-                    var newState = stage.Duplicate();
-                    state.GetStages().Add(newState);
-                    newState.Span = blockBasedAverageSizePerSegment;
+                    var newStage = stage.Duplicate();
+                    state.GetStages().Add(newStage);
+                    newStage.Span = blockBasedAverageSizePerSegment;
 
                     if (stage.SoundIdent != null)
                     {
@@ -97,9 +97,9 @@ namespace JalsaLix.Models.Configurator.Config.DeviceConfigGenerator
                 {
                     // Non-matching stages collect in initialState and are used only if a later
                     // stage matches.
-                    var newState = stage.Duplicate();
-                    initialState.GetStages().Add(newState);
-                    newState.Span = blockBasedAverageSizePerSegment;
+                    var newStage = stage.Duplicate();
+                    initialState.GetStages().Add(newStage);
+                    newStage.Span = blockBasedAverageSizePerSegment;
                 }
             }
 

@@ -19,36 +19,36 @@ namespace JalsaLix.Models.Configurator.Config.DeviceConfigGenerator
         {
             var containsAnyPinCombination = false;
 
-            var initialStates = new List<Stage>();
-            var animatedStates = new List<Stage>();
+            var activeStages = new List<Stage>();
+            var animatedStages = new List<Stage>();
 
             foreach (var stage in this.config.GetStages())
             {
                 if (pinCombination.IsActive(stage.PinCombination.GetActiveNumber()))
                 {
-                    initialStates.Add(stage);
+                    activeStages.Add(stage);
                 }
                 // A stage is included unless its effect is off and a sound is set.
                 if (stage.LightEffectEnum != Models.Device.Config.LightEffectEnum.OFF || stage.LightEffectEnum == Models.Device.Config.LightEffectEnum.OFF && stage.SoundIdent == null)
                 {
-                    animatedStates.Add(stage);
+                    animatedStages.Add(stage);
                 }
             }
 
-            if (animatedStates.Count == 0)
+            if (animatedStages.Count == 0)
             {
-                animatedStates = this.config.GetStages();
+                animatedStages = this.config.GetStages();
             }
 
             var state = new State(config, pinCombination);
-            for (int i = 0; i < animatedStates.Count; i++)
+            for (int i = 0; i < animatedStages.Count; i++)
             {
-                var animatedStage = animatedStates[i];
+                var animatedStage = animatedStages[i];
                 // Each stage covers the floor-rounded range from i × average to (i + 1) × average.
                 // Example: 5 segments over 3 stages give ranges 0–1, 1–3 and 3–5, so spans 1, 2,
                 // 2. With 2 segments, the first stage's range 0–0 is empty and skipped, and the
                 // other two stages get one segment each.
-                var averageSizePerSegment = (double)config.GetDevice().SegmentCount / animatedStates.Count;
+                var averageSizePerSegment = (double)config.GetDevice().SegmentCount / animatedStages.Count;
                 var fromIndex = (int)Math.Floor(averageSizePerSegment * i);
                 var toIndex = (int)Math.Floor(averageSizePerSegment * (i + 1));
                 if (fromIndex == toIndex)
@@ -79,7 +79,7 @@ namespace JalsaLix.Models.Configurator.Config.DeviceConfigGenerator
 
             // Sound comes from every active stage, including sound-only stages that were not drawn
             // above.
-            foreach (var stage in initialStates)
+            foreach (var stage in activeStages)
             {
                 if (stage.SoundIdent != null)
                 {

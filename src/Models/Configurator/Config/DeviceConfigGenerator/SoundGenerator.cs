@@ -107,9 +107,9 @@ namespace JalsaLix.Models.Configurator.Config.DeviceConfigGenerator
             // For default sounds, the repeat count is the length in seconds divided by 10 /
             // Frequency3. With Frequency3 of 20 and 30 seconds, that is 30 / 0.5 = 60. A zero
             // Frequency3 counts as 10, so the count equals the seconds. A single repeat gives 0.
-            var internelStart = 10;
-            var frequency3 = sound.Frequency3 == 0 ? internelStart : sound.Frequency3;
-            var differenceFromInternToUser = (double)internelStart / frequency3;
+            var internalStart = 10;
+            var frequency3 = sound.Frequency3 == 0 ? internalStart : sound.Frequency3;
+            var differenceFromInternToUser = (double)internalStart / frequency3;
             return (int)(SoundLength.GetSeconds(length) / differenceFromInternToUser);
         }
 

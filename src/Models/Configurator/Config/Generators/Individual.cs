@@ -193,23 +193,23 @@ namespace JalsaLix.Models.Configurator.Config.Generators
 
         private int PredictMaximumAmountOfStages(Device device, WizardIndividualModeEnum mode, int existingModeAmountOfSegments, WizardIndividualModeState existingModeState, WizardIndividualModeState modeStateToAnalyse)
         {
-            var generator = new Config(modeStateToAnalyse.ModeEnum, device);
-            var maxiumStages = generator.GetMaximumStages(6);
+            var config = new Config(modeStateToAnalyse.ModeEnum, device);
+            var maximumStages = config.GetMaximumStages(Config.STAGE_LIMIT);
 
             if (mode == WizardIndividualModeEnum.ONE_MODE)
             {
-                return maxiumStages;
+                return maximumStages;
             }
 
             // With two modes the bound drops by one and is capped by the segments the other mode
             // leaves: 8 segments with 3 taken and a bound of 6 give min(5, 5) = 5.
-            maxiumStages = Math.Min(maxiumStages - 1, device.SegmentCount - existingModeAmountOfSegments);
+            maximumStages = Math.Min(maximumStages - 1, device.SegmentCount - existingModeAmountOfSegments);
 
             var invariantStates = this.GetUniqueStatesFrom(device, existingModeState, existingModeAmountOfSegments);
             // Trial counts run upward from 1 up to the bound. Once the fixed mode's distinct
             // states times the trial's distinct states exceed 64, the previous count is returned:
             // 4 × 17 = 68 at i = 3 returns 2. If no trial exceeds 64, the bound is returned.
-            for (int i = 1; i <= maxiumStages; i++)
+            for (int i = 1; i <= maximumStages; i++)
             {
                 // The mode state is duplicated so the trial amounts leave the wizard's state
                 // unchanged; both sub-states get the amount because either may be used.
@@ -223,7 +223,7 @@ namespace JalsaLix.Models.Configurator.Config.Generators
                     return i - 1;
                 }
             }
-            return maxiumStages;
+            return maximumStages;
         }
     }
 }
