@@ -30,7 +30,7 @@ namespace JalsaLix.Models.Update
                 Response response;
                 try
                 {
-                    response = ((Response)JSON.Parse(new DataContractJsonSerializer(typeof(Response)), responseString));
+                    response = (Response)JSON.Parse(new DataContractJsonSerializer(typeof(Response)), responseString);
                 }
                 catch (Exception)
                 {

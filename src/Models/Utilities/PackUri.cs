@@ -52,8 +52,7 @@ namespace JalsaLix.Models.Utilities
             {
                 // Reads as many bytes as the stream reports in Length, so the stream must support
                 // Length.
-                var instance = binaryReader.ReadBytes((int)stream.Length);
-                return instance;
+                return binaryReader.ReadBytes((int)stream.Length);
             }
         }
     }

@@ -56,7 +56,7 @@ namespace JalsaLix.Models.Utilities
         {
             // The folder name is the full executable path plus ".WebView2", e.g.
             // "C:\Tools\App.exe" gives "C:\Tools\App.exe.WebView2".
-            string path = Process.GetCurrentProcess().MainModule.FileName.ToString() + ".WebView2";
+            string path = Process.GetCurrentProcess().MainModule.FileName + ".WebView2";
             if (Directory.Exists(path))
             {
                 return path;

@@ -158,7 +158,7 @@ namespace JalsaLix.Models.View
             // config is applied; it moves onto the UI thread through the dispatcher before
             // capturing.
             simulator.OnNextCycleStart(
-                    () => Application.Current.Dispatcher.Invoke(new Action(delegate
+                    () => Application.Current.Dispatcher.Invoke(delegate
                         {
                             simulator.CaptureScreen(image => 
                             { 
@@ -180,7 +180,7 @@ namespace JalsaLix.Models.View
                                 Progress();
                             });
                         }
-                    ))
+                    )
             );
             simulator.SetConfig(config, entry.StagesParent.GetPreviewPinCombination());
         }

@@ -250,7 +250,7 @@ namespace JalsaLix.Models.Configurator.Config
                 throw new Exception("Unsupported mode");
             }
 
-            return this.GetItemsFromPinCombination(pinCombination).Select<ConfigItemInterface, Stage>(x => (Stage)x).ToList();
+            return this.GetItemsFromPinCombination(pinCombination).Select(x => (Stage)x).ToList();
         }
 
         /// <summary>

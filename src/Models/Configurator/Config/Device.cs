@@ -39,7 +39,7 @@ namespace JalsaLix.Models.Configurator.Config
         {
             // New instances are made on each call, so devices from separate calls are never the
             // same object; compare them by Variant.
-            List<Device> devices = new List<Device>
+            return new List<Device>
             {
                 new Device(
                     DeviceVariantEnum.FIFTEEN_SEGMENTS_WITH_SIREN,
@@ -70,8 +70,6 @@ namespace JalsaLix.Models.Configurator.Config
                     false
                 )
             };
-
-            return devices;
         }
 
         /// <summary>
@@ -95,7 +93,7 @@ namespace JalsaLix.Models.Configurator.Config
 
         public static List<DeviceVariantEnum> GetIds()
         {
-            return GetAll().ConvertAll(device => device.Variant).ToList();
+            return GetAll().ConvertAll(device => device.Variant);
         }
 
         public static List<string> GetNames()

@@ -61,7 +61,7 @@ namespace JalsaLix.Models.Configurator.Config
         public Stage Duplicate()
         {
             Stage copy = Parse(Stringify());
-            if ((object)copy == this)
+            if (copy == this)
             {
                 throw new System.Exception("Not able to duplicate");
             }

@@ -129,8 +129,6 @@ namespace JalsaLix.Models.Device.RestApi
 
             activeResponse.AddBinaryData(dataReceived.Data);
 
-            string raw = activeResponse.GetRaw();
-
             // A reply can arrive in several chunks; the parser decides when the message is whole,
             // and until then the timer restarts to wait for more data.
             if (activeResponse.IsMessageEndReached())

@@ -17,7 +17,7 @@ namespace JalsaLix.Models.Configurator.Config.Generators
         public override Config GenerateDemo()
         {
             // With no device given, uses the entry of the default variant from the device list.
-            return GenerateDemo(Device.GetAll()[(Device.GetIndex(Device.DefaultVariant))]);
+            return GenerateDemo(Device.GetAll()[Device.GetIndex(Device.DefaultVariant)]);
         }
 
         public Config GenerateDemo(Device device)

@@ -15,7 +15,7 @@ namespace JalsaLix.Models.Configurator.Config.Generators
 
         public override Config GenerateDemo()
         {
-            return GenerateDemo(Device.GetAll()[(Device.GetIndex(Device.DefaultVariant))]);
+            return GenerateDemo(Device.GetAll()[Device.GetIndex(Device.DefaultVariant)]);
         }
 
         public Config GenerateDemo(Device device)
