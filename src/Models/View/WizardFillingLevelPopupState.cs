@@ -88,7 +88,7 @@ namespace JalsaLix.Models.View
         public List<Color> GetColors()
         {
             List<Color> colors = new List<Color>();
-            if (ColorMode == 0)
+            if (ColorMode == COLOR_MODE_DEFAULT)
             {
                 // Default mode: One color on the actual number of stages on the pattern
                 colors.Add(Color1);

@@ -19,7 +19,7 @@ namespace JalsaLix.Models.Configurator.Config.Generators
 
         public override Config GenerateDemo()
         {
-            return GenerateDemo(Device.GetAll()[(Device.GetIndex(Device.DefaultVariant))]);
+            return GenerateDemo(Device.GetAll()[Device.GetIndex(Device.DefaultVariant)]);
         }
 
         public Config GenerateDemo(Device device)
@@ -65,7 +65,7 @@ namespace JalsaLix.Models.Configurator.Config.Generators
                 // blend, and any other mode keeps one solid colour.
                 stage.GetColor().Set(state.Color1.GetRed(), state.Color1.GetGreen(), state.Color1.GetBlue());
 
-                if (state.ColorMode == 1)
+                if (state.ColorMode == WizardFillingLevelPopupState.COLOR_MODE_GRADIENT)
                 {
                     // we will go from color1 to color2 -> mix both colors
                     stage.GetColor().Set(
@@ -91,7 +91,7 @@ namespace JalsaLix.Models.Configurator.Config.Generators
             state.Device = device;
             state.Color1 = Color.GetDefaultGreen();
             state.Color2 = Color.GetDefaultRed();
-            state.ColorMode = 1;
+            state.ColorMode = WizardFillingLevelPopupState.COLOR_MODE_GRADIENT;
             state.AmountOfStages = device.SegmentCount;
             state.SegmentAllocationEnum = SegmentAllocationEnum.TOP_DISABLED;
 

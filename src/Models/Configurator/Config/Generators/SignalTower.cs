@@ -154,7 +154,7 @@ namespace JalsaLix.Models.Configurator.Config.Generators
             stage.LightEffectEnum = Models.Device.Config.LightEffectEnum.OFF;
             // Stores the ident of the default sound found for that key, together with low loudness
             // and endless length.
-            stage.SoundIdent = Sound.GetDefaultFromIdent("default-7").Ident;
+            stage.SoundIdent = Sound.GetDefaultFromIdent(Sound.IDENT_DEFAULT7).Ident;
             stage.SoundLoudnessEnum = SoundLoudnessEnum.LOW;
             stage.SoundLengthEnum = SoundLengthEnum.ENDLESS;
             config.GetStages().Add(stage);
