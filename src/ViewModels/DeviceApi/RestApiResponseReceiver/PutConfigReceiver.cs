@@ -46,7 +46,7 @@ namespace JalsaLix.ViewModels.DeviceApi.RestApiResponseReceiver
             Task.Delay(1000).ContinueWith(task =>
             {
                 ResetAfterConfigUpload receiver = new ResetAfterConfigUpload(this);
-                Connector.Instance.Execute(new Models.Device.RestApi.Requests.PutSystemReset(receiver, "app"));
+                Connector.Instance.Execute(new Models.Device.RestApi.Requests.PutSystemReset(receiver, SystemResetTypes.TO_NORMAL));
             });
         }
 

@@ -28,8 +28,7 @@ namespace JalsaLix.Views.Sections.Configurator.SettingPrintColumns
             {
                 if(config.GetMode() == ModeEnum.FILLING_LEVEL)
                 {
-                    PinMultiSelector pinMultiSelector = new PinMultiSelector(config, stage.PinCombination, true);
-                    Content = pinMultiSelector;
+                    Content = new PinMultiSelector(config, stage.PinCombination, true);
                 }
                 else
                 {
