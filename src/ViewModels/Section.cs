@@ -82,7 +82,7 @@ namespace JalsaLix.ViewModels
             // If HideLoadIndicator cancels within 200 ms, the delay ends as Canceled and
             // OnlyOnRanToCompletion skips the continuation, so nothing is shown.
             var cancellationTokenSource = this.cancellationTokenSource = new CancellationTokenSource();
-            Task.Delay(200, cancellationTokenSource.Token).ContinueWith(task1 =>
+            Task.Delay(200, cancellationTokenSource.Token).ContinueWith(task =>
             {
                 Application.Current.Dispatcher.Invoke(delegate
                 {

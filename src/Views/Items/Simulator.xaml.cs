@@ -149,7 +149,7 @@ namespace JalsaLix.Views.Items
                             {
                                 // A finite length stops the looped sound after that many seconds.
                                 // For example, if GetSeconds gives 5, the delay is 5000 ms.
-                                Task.Delay(SoundLength.GetSeconds(state.Sound.LengthEnum) * 1000, this.cancellationTokenSource.Token).ContinueWith(task1 =>
+                                Task.Delay(SoundLength.GetSeconds(state.Sound.LengthEnum) * 1000, this.cancellationTokenSource.Token).ContinueWith(task =>
                                 {
                                     Application.Current.Dispatcher.Invoke(() =>
                                     {

@@ -53,7 +53,7 @@ public partial class Base : AbstractSection
 
     private ConfigSettingsControlHandler configSettingsControlHandler;
     /// <summary>
-    /// Builds preview images into Simulator2Content, either for the whole config or for single
+    /// Builds preview images into CaptureSimulatorContent, either for the whole config or for single
     /// states, as UpdatePreviewImages requests.
     /// </summary>
     private ConfigPreviewQueue configPreviewQueue;
@@ -65,8 +65,7 @@ public partial class Base : AbstractSection
         // Without a config, the screen starts from the demo config of the Empty generator.
         if (_config == null)
         {
-            Empty generator = new Empty();
-            _config = generator.GenerateDemo();
+            _config = new Empty().GenerateDemo();
         }
 
         this.InitializeComponent();
@@ -99,7 +98,7 @@ public partial class Base : AbstractSection
         // The finalize button stays hidden until the queue invokes this callback. The lambda reads
         // the field only when it is called, after the button below has been assigned.
         configPreviewQueue = new ConfigPreviewQueue(
-            Simulator2Content,
+            CaptureSimulatorContent,
             _config,
             () =>
             {
@@ -218,8 +217,7 @@ public partial class Base : AbstractSection
         // SetConfig rebuilds.
         Application.Current.Dispatcher.Invoke(() =>
         {
-            Empty generator = new Empty();
-            this.SetConfig(generator.GenerateDemo());
+            this.SetConfig(new Empty().GenerateDemo());
         });
     }
 
@@ -233,7 +231,7 @@ public partial class Base : AbstractSection
     {
         base.Activate(context);
 
-        ((System.Windows.Controls.ContentControl)context.SectionContext.GetTitle()).Content = (object)JalsaLix.Properties.Resources.SectionConfigurator_Title;
+        context.SectionContext.GetTitle().Content = Properties.Resources.SectionConfigurator_Title;
     }
 
     public void SetConfig(Config config)

@@ -433,7 +433,7 @@ namespace JalsaLix.Views.Sections.Configurator
             {
                 // OnlyOnRanToCompletion means a cancelled delay never runs the stop; Invoke moves
                 // the Stop onto the UI thread.
-                Task.Delay(SoundLength.GetSeconds(length) * 1000, sleepCancellationToken.Token).ContinueWith(task1 =>
+                Task.Delay(SoundLength.GetSeconds(length) * 1000, sleepCancellationToken.Token).ContinueWith(task =>
                 {
                     Application.Current.Dispatcher.Invoke(() =>
                     {

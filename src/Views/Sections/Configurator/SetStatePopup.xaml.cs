@@ -72,7 +72,7 @@ namespace JalsaLix.Views.Sections.Configurator
                 state.GetStages().AddRange(demoConfig.GetStates()[0].GetStages());
                 Update();
             });
-            ControlStackPanel1.Children.Add(resetButton);
+            LeftControlStackPanel.Children.Add(resetButton);
 
             this.saveButton = new Views.Items.Button();
             this.saveButton.SetContent(Properties.Resources.SectionConfigurator_SaveButton);
@@ -89,7 +89,7 @@ namespace JalsaLix.Views.Sections.Configurator
                 initialConfig.GetStates().Insert(stateIndex, state);
                 onSaveAction();
             });
-            ControlStackPanel2.Children.Add(this.saveButton);
+            RightControlStackPanel.Children.Add(this.saveButton);
 
             // The first callback only refreshes the preview, while the second runs the full
             // Update.

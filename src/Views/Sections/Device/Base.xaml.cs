@@ -16,6 +16,7 @@ using System.Windows.Media;
 using JalsaLix.Models.Configurator.Config;
 using JalsaLix.Models.ConfigFile;
 using JalsaLix.Models.Device;
+using JalsaLix.Models.Device.RestApi;
 using JalsaLix.Models.Device.RestApi.Requests;
 using JalsaLix.Models.View;
 using JalsaLix.Properties;
@@ -92,19 +93,19 @@ namespace JalsaLix.Views.Sections.Device
             BoxConfigurationStackPanel.Children.Add(
                 IconLink.CreateOpenFileIconLink((sender, args) =>
                 {
-                    FileDialog.GetOpenSignalDialog(s =>
+                    FileDialog.GetOpenSignalDialog(path =>
                     {
                         // A null configurator config leads to an information popup instead of a
                         // section switch, so the configurator never receives a null config from
                         // this path.
-                        Config c = ConfigFile.ReadFrom(s).GetConfiguratorConfig();
-                        if (c != null)
+                        Config config = ConfigFile.ReadFrom(path).GetConfiguratorConfig();
+                        if (config != null)
                         {
                             // The configurator section's content is cast to Configurator.Base, and
                             // the config is set before Activate so the section opens already
                             // showing it.
                             Models.View.Section section = ViewModels.Section.GetInstance().SectionConfigurator;
-                            ((Configurator.Base)section.contentControl).SetConfig(c);
+                            ((Configurator.Base)section.contentControl).SetConfig(config);
                             ViewModels.Section.GetInstance().Activate(section);
                         }
                         else
@@ -185,7 +186,7 @@ namespace JalsaLix.Views.Sections.Device
             });
             BoxFirmwareStackPanel.Children.Add(updateFirmwareButton);
 
-            BoxSupportStackPanel.Children.Insert(0, IconLink.CreateTextOnly("support@manufacturer.example", (sender, args) =>
+            BoxSupportStackPanel.Children.Insert(0, IconLink.CreateTextOnly(Properties.Resources.SectionDevice_Support_MailAddress, (sender, args) =>
             {
                 Process.Start(new ProcessStartInfo { FileName = "mailto:" + Properties.Resources.SectionDevice_Support_MailAddress, UseShellExecute = true });
             }));
@@ -281,7 +282,7 @@ namespace JalsaLix.Views.Sections.Device
             // The reset request carries "uf2", and the receiver keeps the image bytes, the version
             // and FirmwareVersionLabel, so whatever follows the reset is handled there.
             StartFirmwareSystemResetReceiver receiver = new StartFirmwareSystemResetReceiver(data, version, FirmwareVersionLabel);
-            Connector.Instance.Execute(new PutSystemReset(receiver, "uf2"));
+            Connector.Instance.Execute(new PutSystemReset(receiver, SystemResetTypes.TO_BOOTLOADER_DRIVE));
         }
 
     }

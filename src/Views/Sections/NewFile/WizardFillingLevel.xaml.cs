@@ -71,7 +71,7 @@ namespace JalsaLix.Views.Sections.NewFile
 
             // The captions of the device, allocation and colour choices.
             this.DeviceLabel.Content = Properties.Resources.SectionNewFile_WizardFillingLevel_Device;
-            this.AllocationOfUnassignedSegmentsLabels.Content = Properties.Resources.SectionNewFile_WizardFillingLevel_AllocationOfUnassignedSegments;
+            this.AllocationOfUnassignedSegmentsLabel.Content = Properties.Resources.SectionNewFile_WizardFillingLevel_AllocationOfUnassignedSegments;
             this.ColorLabel.Content = Properties.Resources.SectionNewFile_WizardFillingLevel_Color;
             this.ColorGradientLabel.Content = Properties.Resources.SectionNewFile_WizardFillingLevel_ColorGradient;
 
@@ -90,8 +90,8 @@ namespace JalsaLix.Views.Sections.NewFile
                 state.Device = deviceSelector.GetSelected();
 
                 // A new device can change the segment count, and with it the maximum, which
-                // updateLeftSide applies to the slider.
-                updateLeftSide();
+                // UpdateLeftSide applies to the slider.
+                UpdateLeftSide();
             });
 
             this.NumberOfSignalCombinationsLabel.Content = Properties.Resources.SectionNewFile_WizardFillingLevel_AmountOfSignals +
@@ -116,7 +116,7 @@ namespace JalsaLix.Views.Sections.NewFile
                         Properties.Resources.SectionNewFile_WizardFillingLevel_AmountOfStages + ": " + state.AmountOfStages;
                 }
 
-                updateLeftSide();
+                UpdateLeftSide();
             });
 
             this.LeftStackPanel.Children.Insert(3, this.amountOfStagesSlider);
@@ -139,22 +139,22 @@ namespace JalsaLix.Views.Sections.NewFile
 
             this.LeftStackPanel.Children.Add(this.allocationSelect);
 
-            // Must come after allocationSelect is created, because updateLeftSide enables or
+            // Must come after allocationSelect is created, because UpdateLeftSide enables or
             // disables it.
-            this.updateLeftSide();
+            this.UpdateLeftSide();
 
             // Right
 
-            List<SelectItem> colorModeselectItems = new List<SelectItem>();
-            colorModeselectItems.Add(new SelectItem(Properties.Resources.SectionNewFile_WizardFillingLevel_SelectColor_Single, true));
-            colorModeselectItems.Add(
+            List<SelectItem> colorModeSelectItems = new List<SelectItem>();
+            colorModeSelectItems.Add(new SelectItem(Properties.Resources.SectionNewFile_WizardFillingLevel_SelectColor_Single, true));
+            colorModeSelectItems.Add(
                 new SelectItem(Properties.Resources.SectionNewFile_WizardFillingLevel_SelectColor_Gradient, true));
 
             // ColorMode is stored as the select index: 0 for a single colour, 1 for a gradient.
-            Select colorModeselect = new Select(colorModeselectItems, state.ColorMode);
-            colorModeselect.OnChange((sender, args) => { this.OnColorSelectionChanged(colorModeselect); });
+            Select colorModeSelect = new Select(colorModeSelectItems, state.ColorMode);
+            colorModeSelect.OnChange((sender, args) => { this.OnColorSelectionChanged(colorModeSelect); });
 
-            this.RightStackPanel.Children.Insert(1, colorModeselect);
+            this.RightStackPanel.Children.Insert(1, colorModeSelect);
 
             // First Color-Picker
             this.ColorStackPanel.Children.Insert(0,
@@ -173,7 +173,7 @@ namespace JalsaLix.Views.Sections.NewFile
             // Applies the stored mode once. It must run after both pickers are inserted, because
             // it treats ColorStackPanel.Children[2], where the second picker was placed, as the
             // gradient's second colour.
-            this.OnColorSelectionChanged(colorModeselect);
+            this.OnColorSelectionChanged(colorModeSelect);
 
             // SaveButton
             this.saveButton = new Button();
@@ -195,22 +195,22 @@ namespace JalsaLix.Views.Sections.NewFile
         /// the allocation choice is active. With 5 stages all 10 are assigned and the remainder is
         /// 0, so the allocation controls are dimmed to 0.4 and disabled.
         /// </summary>
-        private void updateLeftSide()
+        private void UpdateLeftSide()
         {
             // Keeps the slider's range in step with the current device after a device change. It
             // comes first, so the counts below use the value that a lowered maximum leaves.
             amountOfStagesSlider.SetMaximum(this.GetMaxAmountOfStages());
 
-            var multiplied = Math.Floor(this.GetMaxAmountOfStages() / amountOfStagesSlider.GetValue()) *
-                             amountOfStagesSlider.GetValue();
+            var assignedSegments = Math.Floor(this.GetMaxAmountOfStages() / amountOfStagesSlider.GetValue()) *
+                                   amountOfStagesSlider.GetValue();
 
-            var remainder = this.GetMaxAmountOfStages() - multiplied;
+            var remainder = this.GetMaxAmountOfStages() - assignedSegments;
 
             this.AmountOfAssignedSegments.Content = Properties.Resources.SectionNewFile_WizardFillingLevel_AmountOfAssignedSegments +
-                                                    ": " + multiplied;
+                                                    ": " + assignedSegments;
             this.AmountOfUnassignedSegments.Content =
                 Properties.Resources.SectionNewFile_WizardFillingLevel_AmountOfUnassignedSegments + ": " + remainder;
-            this.AllocationOfUnassignedSegmentsLabels.Opacity = remainder == 0 ? 0.4 : 1;
+            this.AllocationOfUnassignedSegmentsLabel.Opacity = remainder == 0 ? 0.4 : 1;
             this.allocationSelect.IsEnabled = !(remainder == 0);
             this.allocationSelect.Opacity = remainder == 0 ? 0.4 : 1;
         }
@@ -227,12 +227,12 @@ namespace JalsaLix.Views.Sections.NewFile
 
             // Opacity 0 hides the gradient label and the second picker but keeps their space in
             // the layout. Any index other than 0 or 1 throws.
-            if (select.GetSelectedIndex() == 0)
+            if (select.GetSelectedIndex() == WizardFillingLevelPopupState.COLOR_MODE_DEFAULT)
             {
                 this.ColorGradientLabel.Opacity = 0;
                 this.ColorStackPanel.Children[2].Opacity = 0;
             }
-            else if (select.GetSelectedIndex() == 1)
+            else if (select.GetSelectedIndex() == WizardFillingLevelPopupState.COLOR_MODE_GRADIENT)
             {
                 this.ColorGradientLabel.Opacity = 1;
                 this.ColorStackPanel.Children[2].Opacity = 1;

@@ -224,7 +224,7 @@ namespace JalsaLix.Views.Sections.NewFile {
             WizardFillingLevel wizardFillingLevelPopup = new WizardFillingLevel(viewContext, modeState.fillingLevelPopupState, true, maxAmountOfStages());
             // The saved state replaces the old one wholesale, and Update then shows it in the
             // preview.
-            wizardFillingLevelPopup.OnSave((b, d) => {
+            wizardFillingLevelPopup.OnSave((_, _) => {
               modeState.fillingLevelPopupState = wizardFillingLevelPopup.GetState();
               popup.Close();
               Update();
@@ -234,13 +234,13 @@ namespace JalsaLix.Views.Sections.NewFile {
             viewContext.PopupContentControl.Content = popup;
           } else {
             Items.Popup.Base popup = new Items.Popup.Base(650, 430, modeName, viewContext);
-            SubwizardConfigureMode wizardFillingLevelPopup = new SubwizardConfigureMode(viewContext, modeState.subwizardModeState, maxAmountOfStages(), defaultColor);
-            wizardFillingLevelPopup.OnSave((g, l) => {
-              modeState.subwizardModeState = wizardFillingLevelPopup.GetState();
+            SubwizardConfigureMode subwizardConfigureModePopup = new SubwizardConfigureMode(viewContext, modeState.subwizardModeState, maxAmountOfStages(), defaultColor);
+            subwizardConfigureModePopup.OnSave((_, _) => {
+              modeState.subwizardModeState = subwizardConfigureModePopup.GetState();
               popup.Close();
               Update();
             });
-            popup.AddContent(wizardFillingLevelPopup);
+            popup.AddContent(subwizardConfigureModePopup);
             viewContext.PopupContentControl.Content = popup;
           }
         });
@@ -277,7 +277,7 @@ namespace JalsaLix.Views.Sections.NewFile {
       for (int i = 0; i < popupState.primaryModeState.GetColors().Count; i++) {
         Color color = popupState.primaryModeState.GetColors()[i];
         // The click callback does nothing because the button is display-only.
-        ColoredButton button = new WizardColorButton().Build(color, (color1) => { });
+        ColoredButton button = new WizardColorButton().Build(color, _ => { });
         button.ClearStyles();
         button.Width = PrimaryColorIndicator.Width;
         button.IsHitTestVisible = false;
@@ -287,7 +287,7 @@ namespace JalsaLix.Views.Sections.NewFile {
       SecondaryColorIndicator.Children.Clear();
       for (int i = 0; i < popupState.secondaryModeState.GetColors().Count; i++) {
         Color color = popupState.secondaryModeState.GetColors()[i];
-        ColoredButton button = new WizardColorButton().Build(color, (color1) => { });
+        ColoredButton button = new WizardColorButton().Build(color, _ => { });
         button.ClearStyles();
         button.Width = SecondaryColorIndicator.Width;
         button.Height = SecondaryColorIndicator.Height / popupState.secondaryModeState.GetColors().Count;

@@ -17,9 +17,9 @@ namespace JalsaLix.Views.Sections.OpenFile
         {
             InitializeComponent();
             
-            LinkOpenFile.Content = IconLink.CreateOpenFileIconLink(s =>
+            LinkOpenFile.Content = IconLink.CreateOpenFileIconLink(path =>
             {
-                var config = Models.ConfigFile.ConfigFile.ReadFrom(s).GetConfiguratorConfig();
+                var config = Models.ConfigFile.ConfigFile.ReadFrom(path).GetConfiguratorConfig();
                 if (config != null)
                 {
                     var section = ViewModels.Section.GetInstance().SectionConfigurator;
