@@ -39,7 +39,7 @@ public partial class MessagePopup
         if (iconImageSource != null)
             IconImage.Source = iconImageSource;
         TitleLabel.Text = title;
-        TextBox.Text = text;
+        MessageTextBlock.Text = text;
 
         // A null list gets a single OK button whose action closes the hosting popup. An empty list
         // is kept as it is and leaves the popup with no buttons.

@@ -77,7 +77,7 @@ public partial class PinSelector : UserControl
         this.pinCombination = GetInitialPinCombination();
         if (pinCombination != null)
         {
-            this.pinCombination = pinCombination!.Duplicate();
+            this.pinCombination = pinCombination.Duplicate();
         }
 
         // The reset button is added before this control, so it appears above the pins in the
@@ -85,41 +85,41 @@ public partial class PinSelector : UserControl
         this.stackPanel.Children.Add(this.resetButton);
         this.stackPanel.Children.Add(this);
 
-        this.Pin1.Click += new RoutedEventHandler((object sender, RoutedEventArgs args) =>
+        this.Pin1.Click += (sender, args) =>
         {
             this.pinCombination.Toggle(1);
             this.OnCustomPinsSet();
-        });
+        };
 
-        this.Pin2.Click += new RoutedEventHandler((object sender, RoutedEventArgs args) =>
+        this.Pin2.Click += (sender, args) =>
         {
             this.pinCombination.Toggle(2);
             this.OnCustomPinsSet();
-        });
+        };
 
-        this.Pin3.Click += new RoutedEventHandler((object sender, RoutedEventArgs args) =>
+        this.Pin3.Click += (sender, args) =>
         {
             this.pinCombination.Toggle(3);
             this.OnCustomPinsSet();
-        });
+        };
 
-        this.Pin4.Click += new RoutedEventHandler((object sender, RoutedEventArgs args) =>
+        this.Pin4.Click += (sender, args) =>
         {
             this.pinCombination.Toggle(4);
             this.OnCustomPinsSet();
-        });
+        };
 
-        this.Pin5.Click += new RoutedEventHandler((object sender, RoutedEventArgs args) =>
+        this.Pin5.Click += (sender, args) =>
         {
             this.pinCombination.Toggle(5);
             this.OnCustomPinsSet();
-        });
+        };
 
-        this.Pin6.Click += new RoutedEventHandler((object sender, RoutedEventArgs args) =>
+        this.Pin6.Click += (sender, args) =>
         {
             this.pinCombination.Toggle(6);
             this.OnCustomPinsSet();
-        });
+        };
 
         this.Configure();
     }

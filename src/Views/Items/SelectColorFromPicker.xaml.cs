@@ -49,13 +49,13 @@ public partial class SelectColorFromPicker : UserControl, SelectColorInterface
         picker.AddTo(this.LeftStackPanel);
         // The picker's selection is copied into the text boxes, which are the only source
         // GetSelectedColor reads.
-        picker.OnSelect(new RoutedEventHandler((object? sender, RoutedEventArgs args) =>
+        picker.OnSelect((sender, args) =>
         {
             this.redTextBox.SetValue(picker.SelectedColor.GetRed().ToString());
             this.greenTextBox.SetValue(picker.SelectedColor.GetGreen().ToString());
             this.blueTextBox.SetValue(picker.SelectedColor.GetBlue().ToString());
             this.demoButton.SetBackground(picker.SelectedColor);
-        }));
+        });
         // The preview starts with the colour passed in, matching the initial text box values.
         this.demoButton.SetBackground(color);
     }

@@ -18,7 +18,7 @@ public partial class Base
 
     private AbstractSection? _currentSection;
     private ViewContext _context;
-    private object? _previousPopupContentControl;
+    private object? _previousPopupContent;
     private List<Action> onCloseActions = new();
 
     public Base(int width, int height, string? title, ViewContext context)
@@ -39,7 +39,7 @@ public partial class Base
         _currentSection = (AbstractSection?)context.SectionContext.GetContentControl().Content;
         if (_currentSection == null)
         {
-            _previousPopupContentControl = context.PopupContentControl.Content;
+            _previousPopupContent = context.PopupContentControl.Content;
         }
         else
         {
@@ -72,7 +72,7 @@ public partial class Base
         ((ContentControl)Parent).Content = null;
         if (_currentSection == null)
         {
-            _context.PopupContentControl.Content = _previousPopupContentControl;
+            _context.PopupContentControl.Content = _previousPopupContent;
         }
         else
         {
