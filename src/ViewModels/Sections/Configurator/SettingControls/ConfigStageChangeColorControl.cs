@@ -71,7 +71,7 @@ namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
                             // With no selection nothing changes, but the popup still closes.
                             if (selectColorView.GetSelectedColor() != null)
                             {
-                                Color color = (Color)selectColorView.GetSelectedColor();
+                                Color color = selectColorView.GetSelectedColor();
                                 // Copies the red, green and blue values onto the stage's colour
                                 // through Set instead of assigning a new colour object.
                                 stage.GetColor().Set(color.GetRed(), color.GetGreen(), color.GetBlue());

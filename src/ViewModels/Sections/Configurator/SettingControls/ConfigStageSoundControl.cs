@@ -35,11 +35,10 @@ namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
 
             // The callback runs InvokeOnChange after a sound is chosen. Build gets true only in
             // individual mode.
-            var control = new SelectSoundButton(viewContext, () =>
+            return new SelectSoundButton(viewContext, () =>
             {
                 InvokeOnChange();
             }).Build(soundParent, Config.GetMode() == ModeEnum.INDIVIDUAL);
-            return control;
         }
     }
 }
