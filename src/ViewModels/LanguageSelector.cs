@@ -35,7 +35,7 @@ public class LanguageSelector
     {
         
         CultureInfo currentCultureInfo = Thread.CurrentThread.CurrentUICulture;
-        List<SelectItem> programs = new()
+        List<SelectItem> languages = new()
         {
             new SelectItem(Resources.LanguageSelector_LanguageEnglish, true),
             new SelectItem(Resources.LanguageSelector_LanguageGerman, true),
@@ -43,7 +43,7 @@ public class LanguageSelector
         // Any UI culture name starting with "de", such as de-AT, selects German, and all others
         // select English. The Select sets its index before the handler is added, so building the
         // drop-down triggers no change.
-        View = new Select(programs, currentCultureInfo.Name.IndexOf("de", StringComparison.Ordinal) == 0 ? 1 : 0);
+        View = new Select(languages, currentCultureInfo.Name.IndexOf("de", StringComparison.Ordinal) == 0 ? 1 : 0);
         View.OnChange((sender, args) =>
         {
             if (View.GetSelectedIndex() == 0)

@@ -51,7 +51,7 @@ namespace JalsaLix.ViewModels.DeviceApi
                     return;
                 }
 
-                PutConfigReceiver receiver = new PutConfigReceiver(delegate ()
+                PutConfigReceiver putConfigReceiver = new PutConfigReceiver(delegate ()
                 {
                     FinishWithSuccessMessage();
                 }, delegate(List<string> errors) {
@@ -60,7 +60,7 @@ namespace JalsaLix.ViewModels.DeviceApi
 
                 // PutConfigReceiver restarts the device after the upload and only then calls the
                 // success delegate.
-                Connector.Instance.Execute(new Models.Device.RestApi.Requests.PutConfig(receiver, config.CreateConfigFile().GetBytes()));
+                Connector.Instance.Execute(new Models.Device.RestApi.Requests.PutConfig(putConfigReceiver, config.CreateConfigFile().GetBytes()));
                 
             }, delegate (List<string> errorMessages)
             {

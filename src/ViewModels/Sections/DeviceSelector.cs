@@ -17,7 +17,7 @@ namespace JalsaLix.ViewModels.Sections
 
         public DeviceSelector(DeviceVariantEnum selectedVariant = DeviceVariantEnum.DEFAULT)
         {
-            List<SelectItem> selectItems = Models.Configurator.Config.Device.GetNames().ConvertAll(input => new SelectItem(input));
+            List<SelectItem> selectItems = Models.Configurator.Config.Device.GetNames().ConvertAll(name => new SelectItem(name));
 
             // DEFAULT means no explicit choice. It is replaced by Device.DefaultVariant, which
             // GetInfoReceiver sets from a connected device.

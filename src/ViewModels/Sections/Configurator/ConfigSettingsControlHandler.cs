@@ -317,9 +317,9 @@ namespace JalsaLix.ViewModels.Sections.Configurator
 
         private ContentControl AppendContentTo(Grid grid, int width)
         {
-            ColumnDefinition column1 = new ColumnDefinition();
-            column1.Width = new GridLength(width);
-            grid.ColumnDefinitions.Add(column1);
+            ColumnDefinition column = new ColumnDefinition();
+            column.Width = new GridLength(width);
+            grid.ColumnDefinitions.Add(column);
 
             ContentControl content = new ContentControl();
             content.HorizontalAlignment = HorizontalAlignment.Stretch;

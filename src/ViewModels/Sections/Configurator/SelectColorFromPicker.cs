@@ -29,16 +29,16 @@ namespace JalsaLix.ViewModels.Sections.Configurator
 
             for (int i = 0; i < colors; i++)
             {
-                RowDefinition column1 = new RowDefinition();
-                column1.Height = new GridLength(11, GridUnitType.Pixel);
-                grid.RowDefinitions.Add(column1);
+                RowDefinition row = new RowDefinition();
+                row.Height = new GridLength(11, GridUnitType.Pixel);
+                grid.RowDefinitions.Add(row);
             }
 
             for (int i = 0; i < colors; i++)
             {
-                ColumnDefinition column1 = new ColumnDefinition();
-                column1.Width = new GridLength(11, GridUnitType.Pixel);
-                grid.ColumnDefinitions.Add(column1);
+                ColumnDefinition column = new ColumnDefinition();
+                column.Width = new GridLength(11, GridUnitType.Pixel);
+                grid.ColumnDefinitions.Add(column);
             }
 
             for (int i = 0; i < colors; i++)
@@ -50,8 +50,8 @@ namespace JalsaLix.ViewModels.Sections.Configurator
                     // example, i = 12, j = 0 gives (127, 0, 127) after truncation, and i = j = 24
                     // gives (255, 255, 0).
                     var color = new Models.Configurator.Config.Color(
-                        (int)(i * 255.0 / (double)(colors - 1)), 
-                        (int)(j * 255.0 / (double)(colors - 1)),
+                        (int)(i * 255.0 / (colors - 1)), 
+                        (int)(j * 255.0 / (colors - 1)),
                         (int)((colors - 1 - Math.Max(i,j)) / (colors - 1) * 255.0)
                     );
                     

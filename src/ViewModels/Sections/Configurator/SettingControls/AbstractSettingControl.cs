@@ -96,11 +96,10 @@ namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
         
         /// <summary>
         /// Row 0 is the spacer, content rows are odd (1, 3, 5, …) and separator rows are even.
-        /// Callers pass a grid index here despite the parameter name.
         /// </summary>
-        protected int GetRowFromGridIndex(int itemIndex)
+        protected int GetRowFromGridIndex(int gridIndex)
         {
-            return 2 * itemIndex + 1;
+            return 2 * gridIndex + 1;
         }
  
         private Grid CreateGrid()

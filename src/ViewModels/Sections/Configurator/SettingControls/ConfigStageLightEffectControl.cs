@@ -23,7 +23,7 @@ namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
             Stage stage = (Stage) item;
 
             Select select = new Select(
-                LightEffect.GetStrings().ConvertAll(input => new SelectItem(input, true)),
+                LightEffect.GetStrings().ConvertAll(label => new SelectItem(label, true)),
                 LightEffect.GetStrings().IndexOf(LightEffect.GetString(stage.LightEffectEnum)));
             select.OnChange((sender, args) =>
             {

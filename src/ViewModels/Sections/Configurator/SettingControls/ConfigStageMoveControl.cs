@@ -33,19 +33,19 @@ namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
 
             // Two equal star rows: the button that moves the stage later sits in row 0 and the one
             // that moves it earlier sits in row 1.
-            var selectGrid = new Grid();
-            var selectRowDefinition = new RowDefinition();
-            selectRowDefinition.Height = new GridLength(1, GridUnitType.Star);
-            selectGrid.RowDefinitions.Add(selectRowDefinition);
+            var buttonGrid = new Grid();
+            var rowDefinition = new RowDefinition();
+            rowDefinition.Height = new GridLength(1, GridUnitType.Star);
+            buttonGrid.RowDefinitions.Add(rowDefinition);
 
-            selectRowDefinition = new RowDefinition();
-            selectRowDefinition.Height = new GridLength(1, GridUnitType.Star);
-            selectGrid.RowDefinitions.Add(selectRowDefinition);
+            rowDefinition = new RowDefinition();
+            rowDefinition.Height = new GridLength(1, GridUnitType.Star);
+            buttonGrid.RowDefinitions.Add(rowDefinition);
 
-            AddMoveUpButton(selectGrid, stage);
-            AddMoveDownButton(selectGrid, stage);
+            AddMoveUpButton(buttonGrid, stage);
+            AddMoveDownButton(buttonGrid, stage);
 
-            content.Content = selectGrid;
+            content.Content = buttonGrid;
 
             return content;
         }

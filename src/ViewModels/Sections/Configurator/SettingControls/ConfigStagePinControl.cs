@@ -46,9 +46,9 @@ namespace JalsaLix.ViewModels.Sections.Configurator.SettingControls
                     .Where((x) => x.IsAssignable())
                     .ToList();
                 var selections = assignablePins
-                    .ConvertAll((Pin input) =>
+                    .ConvertAll((Pin pin) =>
                     {
-                        return new SelectItem(input.GetLabel(), Config.GetStageFromPin(input.Number) == null || Config.GetStageFromPin(input.Number) == item);
+                        return new SelectItem(pin.GetLabel(), Config.GetStageFromPin(pin.Number) == null || Config.GetStageFromPin(pin.Number) == item);
                     });
 
                 // The preselected entry is the listed pin with the active pin number, or none.

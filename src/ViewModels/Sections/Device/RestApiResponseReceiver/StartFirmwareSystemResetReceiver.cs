@@ -36,8 +36,8 @@ namespace JalsaLix.ViewModels.Sections.Device.RestApiResponseReceiver
             // the UI thread, so the label is set through the dispatcher below.
             Task.Delay(3000).ContinueWith(task =>
             {
-                string? firmwareDiscover = DiscoverBootloaderDisk.Get();
-                if (firmwareDiscover == null)
+                string? bootloaderDrive = DiscoverBootloaderDisk.Get();
+                if (bootloaderDrive == null)
                 {
                     Section.GetInstance().HideLoadIndicator();
                     MessagePopup.createErrorMessagePopup(Resources.FirmwareUpdate_Message_Title, Resources.FirmwareUpdate_Message_FirmwareUpdateError_Text).Show();
@@ -48,7 +48,7 @@ namespace JalsaLix.ViewModels.Sections.Device.RestApiResponseReceiver
                 // directory separator for the file to be written at the drive's root.
                 try
                 {
-                    WriteAllBytes(firmwareDiscover + "esign.uf2", firmwareData);
+                    WriteAllBytes(bootloaderDrive + "esign.uf2", firmwareData);
                 }
                 catch (System.Exception)
                 {
